@@ -1,0 +1,44 @@
+namespace INMotion2010Project
+{
+    public class DeletePlotButton:InventorButton
+    {
+        /// <summary>
+        /// constructor of the DeletePlotButton
+        /// </summary>
+        /// <param name="displayName"></param>
+        /// <param name="internalName"></param>
+        /// <param name="commandType"></param>
+        /// <param name="clientId"></param>
+        /// <param name="description"></param>
+        /// <param name="tooltip"></param>
+        /// <param name="standardIcon"></param>
+        /// <param name="largeIcon"></param>
+        /// <param name="buttonDisplayType"></param>
+        public DeletePlotButton (string displayName, string internalName, Inventor.CommandTypesEnum commandType, 
+            string clientId, string description, string tooltip, System.Drawing.Icon standardIcon, 
+            System.Drawing.Icon largeIcon, Inventor.ButtonDisplayEnum buttonDisplayType) 
+            : base(displayName, internalName, commandType, clientId, description, tooltip, standardIcon, 
+            largeIcon, buttonDisplayType){}
+        
+        /// <summary>
+        /// constructor of the DeletePlotButton
+        /// </summary>
+        /// <param name="displayName"></param>
+        /// <param name="internalName"></param>
+        /// <param name="commandType"></param>
+        /// <param name="clientId"></param>
+        /// <param name="description"></param>
+        /// <param name="tooltip"></param>
+        /// <param name="buttonDisplayType"></param>
+        public DeletePlotButton (string displayName, string internalName, Inventor.CommandTypesEnum commandType, 
+            string clientId, string description, string tooltip, Inventor.ButtonDisplayEnum buttonDisplayType) 
+            : base(displayName, internalName, commandType, clientId, description, tooltip, buttonDisplayType){}
+
+        /// <summary>
+        /// This method is called when the delete plot command is executed; it performs no action.
+        /// </summary>
+        /// <param name="context"></param>
+        protected override void ButtonDefinition_OnExecute(Inventor.NameValueMap context) {}
+    }
+
+}

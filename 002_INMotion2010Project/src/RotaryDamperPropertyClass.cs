@@ -1,0 +1,72 @@
+using Inventor;
+
+namespace INMotion2010Project
+{
+    public class RotaryDamperPropertyClass : DynamicPropertyClass
+    {
+        #region "Constructor"
+        public RotaryDamperPropertyClass(ConstraintClass _constraintClass):base(_constraintClass)
+        {
+            
+        }
+        #endregion
+
+        #region "Methods"
+        public new GraphPlotDetailsClass GetGraphPlotDetailsClass()
+        {
+            return base.GetGraphPlotDetailsClass();
+        }
+
+
+        /// <summary>
+        /// Builds a torque expression equal to the SI coefficient times the relative angular
+        /// velocity term omeIJKi(self, I, 3).
+        /// </summary>
+        public override string GetForceTorqueGeneralEquation()
+        {
+            // GetValidString formats the number for the expression text.
+            string _forceTorqueGeneralEquation = InventorButton.GetValidString(GetValueInSI()) + "*omeIJKi(self, I, 3)";
+
+            return _forceTorqueGeneralEquation;
+        }
+
+        public override string GetNodeIdentifier()
+        {
+            return "Rotary Damper";
+        }
+
+        #endregion
+
+        #region "HelperMethods"
+
+        /// <summary>
+        /// Converts the damping coefficient to SI. Index 0 and any index not listed are left
+        /// unchanged.
+        /// </summary>
+        private double GetValueInSI()
+        {
+            double _valueInSI = this.Value;
+            switch (this.ValueUnitIndex)
+            {
+                default: //same as case 0
+                    //Do Nothing
+                    break;
+                case 1: //lbf in
+                    // Cases 1 and 2 use the same factor even though their labels name different
+                    // units.
+                    _valueInSI *= 5.710147e-3d;
+                    break;
+                case 2: //lbf ft
+                    _valueInSI *= 5.710147e-3d;
+                    break;
+                case 3: //N cm                     
+                    // Scales by 100 for the unit labelled N cm.
+                    _valueInSI *= 100d;
+                    break;
+            }
+            return _valueInSI;
+        }
+        #endregion
+
+    }
+}
