@@ -156,6 +156,7 @@ namespace INMotion2010Addin
         // manually by the user or when the Inventor session is terminated
         public void Deactivate()
         {
+                if (m_userInterfaceManager == null) return;
                 // If unloading happens while IN-Motion is the active environment, only the browser
                 // pane is restored. Events, sessions and the application reference stay in place
                 // and are not released in that case.
@@ -529,7 +530,7 @@ namespace INMotion2010Addin
                 if (BeforeOrAfter == Inventor.EventTimingEnum.kBefore)
                 {
                     // Remove the motion session of the terminated document
-                    foreach (MotionSessionClass motSesion in InventorButton.MotionSessionClassList)
+                    foreach (MotionSessionClass motSesion in InventorButton.MotionSessionClassList.ToArray())
                     {
                         try
                         {
@@ -566,7 +567,7 @@ namespace INMotion2010Addin
                 if (BeforeOrAfter == Inventor.EventTimingEnum.kBefore)
                 {
                     // Remove the motion session of the closed document
-                    foreach (MotionSessionClass motSesion in InventorButton.MotionSessionClassList)
+                    foreach (MotionSessionClass motSesion in InventorButton.MotionSessionClassList.ToArray())
                     {
                         try
                         {

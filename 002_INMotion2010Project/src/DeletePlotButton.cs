@@ -35,10 +35,29 @@ namespace INMotion2010Project
             : base(displayName, internalName, commandType, clientId, description, tooltip, buttonDisplayType){}
 
         /// <summary>
-        /// This method is called when the delete plot command is executed; it performs no action.
+        /// This method is called when the delete plot command is executed; it removes the selected
+        /// marker's plot from the plot list of the occurrence that owns the marker.
         /// </summary>
         /// <param name="context"></param>
-        protected override void ButtonDefinition_OnExecute(Inventor.NameValueMap context) {}
+        protected override void ButtonDefinition_OnExecute(Inventor.NameValueMap context)
+        {
+            try
+            {
+                m_motionSessionClass = GetMotionSessionClass();
+                MarkerClass markerClass = m_motionSessionClass.GetMarkerClassFromBrowserNodeDefinition(m_motionSessionClass.GetSelectedNodeDefinition());
+                foreach (OccurrenceClass occurrenceClass in m_motionSessionClass.OccurrenceClassList)
+                {
+                    if (occurrenceClass.MarkerClassList.Contains(markerClass))
+                    {
+                        occurrenceClass.DeleteGraphPlotDetailsClass(markerClass.GetGraphPlotDetailsClass());
+                    }
+                }
+            }
+            catch (System.Exception e)
+            {
+                System.Windows.Forms.MessageBox.Show(e.ToString());
+            }
+        }
     }
 
 }

@@ -384,7 +384,7 @@ namespace INMotion2010Project
         #region "Graphplot"
         public void AddGraphPlotDetailsClass( GraphPlotDetailsClass _graphPlotDetailsClass)
         {
-
+            m_graphPlotDetailsClassList.Add(_graphPlotDetailsClass);
         }
         public void DeleteGraphPlotDetailsClass(GraphPlotDetailsClass _graphPlotDetailsClass)
         {

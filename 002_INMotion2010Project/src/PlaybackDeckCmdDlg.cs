@@ -293,11 +293,11 @@ namespace INMotion2010Project
             Double time = (aSimulationFrameClass.PresentTime);
             // Time is rounded to 4 places; 0.123456 of an end time of 2 shows "0.1235 / 2".
             lblTime.Text = Math.Round(time, 4).ToString() + " / " + m_timeEnd;
-            foreach (OccurrenceClass aOccurrenceClass in m_motionSessionClass.OccurrenceClassList)
+            foreach (OccurrenceClass aTracedOccurrenceClass in m_motionSessionClass.OccurrenceClassList)
             {
-                if (aOccurrenceClass.Grounded == false)
+                if (aTracedOccurrenceClass.Grounded == false)
                 {
-                    foreach (MarkerClass aMarkerClass in aOccurrenceClass.MarkerClassList)
+                    foreach (MarkerClass aMarkerClass in aTracedOccurrenceClass.MarkerClassList)
                     {
                         if (aMarkerClass.TraceObjectClass != null)
                         {

@@ -1,0 +1,31 @@
+namespace INMotion2010
+{
+    /// <summary>
+    /// Revolute joint between marker I and marker J, with optional drivers and AllowZRotation.
+    /// </summary>
+    public class CSMRevoluteJoint : CSMElement
+    {
+        #region methods
+        /// <summary>Adds a rotation driver (angle of x_J from x_I about z_I) to the joint.</summary>
+        public CSMRotationalMotion AddRotation()
+        {
+            return m_engine.Assembly.AddChild(new CSMRotationalMotion(this));
+        }
+
+        /// <summary>Adds an AllowZRotation element to the joint (no equation of its own).</summary>
+        public CSMAllowZRotation AllowZRotation()
+        {
+            return m_engine.Assembly.AddChild(new CSMAllowZRotation());
+        }
+        #endregion
+
+        #region equations
+        /// <summary>Equations: origins coincide, z_J parallel to z_I.</summary>
+        internal override void AddEquations(DynamicSolver _solver)
+        {
+            _solver.AddCoincident(this);
+            _solver.AddParallel(this);
+        }
+        #endregion
+    }
+}
