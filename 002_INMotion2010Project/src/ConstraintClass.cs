@@ -512,14 +512,14 @@ namespace INMotion2010Project
             if (_entityIdentifier == 1)
             {
                 workPoint = m_constraint.EntityOne as WorkPoint;
-                // Work points take their orientation from the owning occurrence, so the occurrence
-                // class must be non-null here.
-                entityTransformationF = GetWorkPointMarkerTransformationF(workPoint.Point, m_occurrenceClass1.Occurrence);
+                // Work points take their orientation from the owning occurrence, or the
+                // assembly's axes when the occurrence class is null.
+                entityTransformationF = GetWorkPointMarkerTransformationF(workPoint.Point, m_occurrenceClass1?.Occurrence);
             }
             else
             {
                 workPoint = m_constraint.EntityTwo as WorkPoint;
-                entityTransformationF = GetWorkPointMarkerTransformationF(workPoint.Point, m_occurrenceClass2.Occurrence);
+                entityTransformationF = GetWorkPointMarkerTransformationF(workPoint.Point, m_occurrenceClass2?.Occurrence);
             }
             return entityTransformationF;
         }
@@ -760,10 +760,10 @@ namespace INMotion2010Project
             else
             {
                 entityTransformationf = occurrence.Transformation;
-                // This changes the matrix returned by occurrence.Transformation in place. The
-                // passed point is used as the new translation.
-                entityTransformationf.SetTranslation(entity_Vector, false);
             }
+            // This changes the matrix returned by occurrence.Transformation in place. The
+            // passed point is used as the new translation.
+            entityTransformationf.SetTranslation(entity_Vector, false);
             
             return entityTransformationf;
         }
