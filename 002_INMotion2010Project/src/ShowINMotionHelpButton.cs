@@ -30,7 +30,8 @@ namespace INMotion2010Project
         #endregion
 
         /// <summary>
-        /// Opens the help file with the program the system associates with it.
+        /// Shows the help file's text in a modal window. (Opening it with the program the system
+        /// associates with .html fails under Mono where no such program is registered.)
         /// </summary>
         protected override void ButtonDefinition_OnExecute(NameValueMap context)
         {
@@ -43,7 +44,12 @@ namespace INMotion2010Project
                 }
                 else
                 {
-                    System.Diagnostics.Process.Start(helpFile);
+                    using (Form helpForm = new Form { Text = " IN-Motion : Help", ClientSize = new System.Drawing.Size(600, 400), StartPosition = FormStartPosition.CenterScreen })
+                    {
+                        string text = System.Text.RegularExpressions.Regex.Replace(System.IO.File.ReadAllText(helpFile), "<[^>]*>", "");
+                        helpForm.Controls.Add(new TextBox { Name = "txtHelp", Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Vertical, Dock = DockStyle.Fill, Lines = text.Trim().Split('\n') });
+                        ShowCommandDialogModal(helpForm);
+                    }
                 }
             }
             catch (Exception e)
