@@ -108,12 +108,17 @@ namespace INMotion2010.Tests
         [InlineData("slider.iam", "Rod", "AddJointForceButton", typeof(ForcePropertyCmdDlg))]
         [InlineData("pendulum.iam", "Pivot", "AddJointRotarySpringButton", typeof(RotarySpringCmdDlg))]
         [InlineData("pendulum.iam", "Pivot", "AddJointRotaryDamperButton", typeof(RotaryDamperCmdDlg))]
-        [InlineData("pendulum.iam", null, "ShowSimulationAndPlaybackDeckButton", typeof(ShowSimulationAndPlaybackDeckCmdDlg))]
+        [InlineData("slider.iam", "Rotation", "SetRotationButton", typeof(SetRotationCmdDlg))]
+        [InlineData("slider.iam", "Translation", "SetTranslationButton", typeof(SetTranslationCmdDlg))]
         public void Button_OpensItsDialog(string _sample, string _node, string _button, Type _dialog)
         {
             using (AddinHarness h = new AddinHarness(_sample))
             {
-                AddinHarness.Answer(() => h.Execute(_node == null ? null : h.Node(_node), _button), f => f.Close());
+                if (_node == "Rotation" || _node == "Translation")
+                {
+                    AddMotionOrLoad(h, "Rod", _node);
+                }
+                AddinHarness.Answer(() => h.Execute(h.Node(_node), _button), f => f.Close());
 
                 Form form = System.Windows.Forms.Application.OpenForms.Cast<Form>().Single(f => f.Visible);
                 Assert.IsType(_dialog, form);
