@@ -38,7 +38,6 @@ namespace InventorHost
             m_host.ViewUpdated += (s, e) => { if (IsHandleCreated) BeginInvoke((Action)m_view.Invalidate); };
             m_tree.AfterSelect += (s, e) => { if (e.Action != TreeViewAction.Unknown) m_host.SelectNode((BrowserNode)e.Node.Tag); };
             m_tree.NodeMouseClick += (s, e) => { if (e.Button == MouseButtons.Right) ShowContextMenu(e.Node, e.Location); };
-            Shown += (s, e) => m_host.MainFrame = this;
             FormClosing += (s, e) => { if (m_host.ActiveDocument != null) m_host.CloseDocument(); };
             var timer = new Timer { Interval = 500, Enabled = true };
             timer.Tick += (s, e) => RefreshWindow();

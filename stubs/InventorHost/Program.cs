@@ -16,6 +16,9 @@ namespace InventorHost
         {
             System.Windows.Forms.Application.EnableVisualStyles();
             var host = new HostApplication();
+            // The window exists before the add-in loads: its dialogs take it as their owner.
+            var window = new HostForm(host);
+            host.MainFrame = window;
             if (_args.Length > 0) host.OpenAssembly(_args[0]);
             string addInPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "INMotion2010Addin.dll");
             ApplicationAddInServer addIn = null;
@@ -25,7 +28,7 @@ namespace InventorHost
                 addIn = (ApplicationAddInServer)Activator.CreateInstance(server);
                 addIn.Activate(new AddInSite(host), true);
             }
-            System.Windows.Forms.Application.Run(new HostForm(host));
+            System.Windows.Forms.Application.Run(window);
             addIn?.Deactivate();
         }
     }
