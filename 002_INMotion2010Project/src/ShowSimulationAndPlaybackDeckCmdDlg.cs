@@ -438,7 +438,7 @@ namespace INMotion2010Project
 
             trackBar1.Minimum = 0;
             // The frame count is taken from the stored frames, not from the time settings.
-            trackBar1.Maximum = aNoOfFrames;
+            trackBar1.Maximum = aNoOfFrames - 1;
 
             // Playback always restarts at the first frame when this deck is shown.
             m_playbackFrameIndex = 0;
