@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using Inventor;
 using INMotion2010Project;
 using Xunit;
 
@@ -164,6 +163,23 @@ namespace INMotion2010.Tests
         }
 
         [Fact]
+        public void OneDeckAtATimeWhichReopensOnThePlaybackDeck()
+        {
+            using (AddinHarness h = new AddinHarness("pendulum.iam"))
+            {
+                Form deck = OpenDeck(h);
+                Assert.True(h.Document.ComponentDefinition.Constraints[1].Suppressed);
+                Simulate(deck, "0.1");
+                h.Execute(null, "ShowSimulationAndPlaybackDeckButton");
+                Assert.Single(System.Windows.Forms.Application.OpenForms.OfType<ShowSimulationAndPlaybackDeckCmdDlg>());
+
+                deck.Close();
+                Assert.False(h.Document.ComponentDefinition.Constraints[1].Suppressed);
+                Assert.True(Get<Panel>(OpenDeck(h), "panelPlayback").Visible);
+            }
+        }
+
+        [Fact]
         public void LoopPlaysOnPastTheLastFrameUntilStopped()
         {
             using (AddinHarness h = new AddinHarness("pendulum.iam"))
@@ -198,14 +214,19 @@ namespace INMotion2010.Tests
                     return (DateTime.Now - begin).TotalSeconds;
                 };
 
-                speed.Value = 0;
-                typeof(TrackBar).GetMethod("OnScroll", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(speed, new object[] { EventArgs.Empty });
+                // Moves the speed slider as a drag does.
+                Action<int> setSpeed = _value =>
+                {
+                    speed.Value = _value;
+                    typeof(TrackBar).GetMethod("OnScroll", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(speed, new object[] { EventArgs.Empty });
+                };
+
+                setSpeed(0);
                 Assert.Equal(0, h.Session.PlaybackSpeed);
                 double slow = play("cmdPlay", "cmdPlayB");
                 Assert.True(slow >= 2.5, slow.ToString());
 
-                speed.Value = 4;
-                typeof(TrackBar).GetMethod("OnScroll", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(speed, new object[] { EventArgs.Empty });
+                setSpeed(4);
                 Assert.True(play("cmdPlayB", "cmdPlay") < slow / 2);
             }
         }
