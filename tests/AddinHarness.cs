@@ -41,6 +41,8 @@ namespace INMotion2010.Tests
             FileName = Path.Combine(m_folder, _sample);
             System.IO.File.Copy(Path.Combine(SampleFolder, _sample), FileName);
             Application = new HostApplication(_style);
+            // The host's window exists before add-ins load: dialogs take it as their owner.
+            Application.MainFrame = new Form();
             Document = Application.OpenAssembly(FileName);
             Server = new StandardAddInServer();
             typeof(StandardAddInServer).GetMethod("LoadINMotionAddin", BindingFlags.NonPublic | BindingFlags.Instance)
@@ -48,6 +50,7 @@ namespace INMotion2010.Tests
             if (_enter)
             {
                 Application.ActivateEnvironment(Environment);
+                WaitForSplash();
             }
         }
         #endregion
@@ -158,6 +161,18 @@ namespace INMotion2010.Tests
                 Application.CloseDocument();
             }
             try { Directory.Delete(m_folder, true); } catch (IOException) { }
+        }
+        #endregion
+
+        #region Splash
+        /// <summary>
+        /// Waits (at most 5 s) for the splash that entering IN-Motion shows on its own thread to close
+        /// itself: under Mono, drawing on two threads at once crashes the test host.
+        /// </summary>
+        public static void WaitForSplash()
+        {
+            ((System.Threading.Thread)typeof(InventorButton).GetField("m_splashThread", BindingFlags.NonPublic | BindingFlags.Static)
+                .GetValue(null))?.Join(5000);
         }
         #endregion
     }
