@@ -46,17 +46,17 @@ namespace INMotion2010Project
         private double GetValueInSI()
         {
             // Index 0 leaves the value unchanged; indices 1 and 2 scale it. Example: 10 at index 1
-            // gives 2.24808, and 10 at index 2 gives 100000.
+            // gives 44.482216, and 10 at index 2 gives 0.0001.
             double valueInSI = this.Value;
 
             switch (this.ValueUnitIndex)
             {
                 case 1:
-                    valueInSI = valueInSI * 0.224808;
+                    valueInSI = valueInSI * 4.4482216;
                     break;
 
                 case 2:
-                    valueInSI = valueInSI * 10000.0;
+                    valueInSI = valueInSI * 1.0e-5;
                     break;
 
                 case 0:

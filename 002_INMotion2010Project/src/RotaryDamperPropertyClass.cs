@@ -52,16 +52,13 @@ namespace INMotion2010Project
                     //Do Nothing
                     break;
                 case 1: //lbf in
-                    // Cases 1 and 2 use the same factor even though their labels name different
-                    // units.
-                    _valueInSI *= 5.710147e-3d;
+                    _valueInSI *= 0.11298483d;
                     break;
                 case 2: //lbf ft
-                    _valueInSI *= 5.710147e-3d;
+                    _valueInSI *= 1.3558180d;
                     break;
                 case 3: //N cm                     
-                    // Scales by 100 for the unit labelled N cm.
-                    _valueInSI *= 100d;
+                    _valueInSI *= 0.01d;
                     break;
             }
             return _valueInSI;

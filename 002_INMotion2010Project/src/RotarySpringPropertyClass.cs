@@ -68,14 +68,13 @@ namespace INMotion2010Project
             switch (ValueUnitIndex)
             {
                 case 1:
-                    // Indices 1 and 2 use the same factor.
-                    value *= 0.005710147;
+                    value *= 0.11298483;
                     break;
                 case 2:
-                    value *= 0.005710147;
+                    value *= 1.3558180;
                     break;
                 case 3:
-                    value *= 100;
+                    value *= 0.01;
                     break;
             }
             return value;

@@ -35,12 +35,12 @@ namespace INMotion2010Project
 			switch (ValueUnitIndex)
 			{
 				case 1:
-					ValueInSI *= 8.850746;
+					ValueInSI *= 0.11298483;
 
 					break;
 
 				case 2:
-					ValueInSI *= 10000000.0;
+					ValueInSI *= 1.0e-7;
 					break;
 
 				// Index 0 and any unlisted index return Value unchanged.
