@@ -1,174 +1,29 @@
-using System;
-using System.Drawing;
-using System.Windows.Forms;
-
 namespace INMotion2010Project
 {
 	/// <summary>
-	/// Switches a linear damper on or off and edits its value. The constraint is changed only in
-	/// cmdOK_Click; Cancel leaves it as it was.
+	/// Switches a linear damper on or off and edits its value.
 	/// </summary>
-	public class LinearDamperCmdDlg : System.Windows.Forms.Form
+	public class LinearDamperCmdDlg : DynamicPropertyCmdDlg
 	{
-		MotionSessionClass m_motionSessionClass;
-		ConstraintClass m_constraintClass;
-
-		private System.ComponentModel.IContainer components;
-		private System.Windows.Forms.CheckBox chkEnable;
-		private System.Windows.Forms.Label label1;
-		private System.Windows.Forms.TextBox txtValue;
-		private System.Windows.Forms.ComboBox cmbValueUnit;
-		private System.Windows.Forms.Button cmdOK;
-		private System.Windows.Forms.Button cmdCancel;
-		private System.Windows.Forms.ToolTip toolTip1;
-
 		/// <summary>
 		/// Loads the joint's linear damper, if it has one, into the fields.
 		/// </summary>
 		public LinearDamperCmdDlg(ConstraintClass _constraintClass)
+			: base(_constraintClass, "Linear Damper", "Damping", new object[] { "N s/m", "lbf s/in", "N s/mm" }, true, null, null, null)
 		{
-			InitializeComponent();
-			m_motionSessionClass = InventorButton.GetMotionSessionClass();
-			m_constraintClass = _constraintClass;
-
-			LinearDamperPropertyClass damper = m_constraintClass.LinearDamperPropertyClass;
-			cmbValueUnit.SelectedIndex = 0;
-			if (damper != null)
-			{
-				txtValue.Text = damper.Value.ToString();
-				cmbValueUnit.SelectedIndex = damper.ValueUnitIndex;
-			}
-			chkEnable.Checked = (damper != null);
-			chkEnable_CheckedChanged(null, EventArgs.Empty);
 		}
 
-		#region event handlers
-
-		private void cmdOK_Click(object sender, System.EventArgs e)
+		/// <summary>The joint's linear damper.</summary>
+		protected override DynamicPropertyClass Property
 		{
-			if (chkEnable.Checked == false)
-			{
-				// The browser node is removed before the reference is cleared.
-				if (m_constraintClass.LinearDamperPropertyClass != null)
-				{
-					m_motionSessionClass.DeleteBrowserNode(m_constraintClass.LinearDamperPropertyClass.BrowserNode);
-				}
-				m_constraintClass.LinearDamperPropertyClass = null;
-			}
-			else
-			{
-				if (m_constraintClass.LinearDamperPropertyClass == null)
-				{
-					m_constraintClass.LinearDamperPropertyClass = new LinearDamperPropertyClass(m_constraintClass);
-					m_motionSessionClass.AddDynamicPropertyBrowserNode(m_constraintClass, m_constraintClass.LinearDamperPropertyClass);
-				}
-				m_constraintClass.LinearDamperPropertyClass.Value = System.Convert.ToDouble(txtValue.Text);
-				m_constraintClass.LinearDamperPropertyClass.ValueUnitIndex = cmbValueUnit.SelectedIndex;
-			}
-			Close();
+			get { return m_constraintClass.LinearDamperPropertyClass; }
+			set { m_constraintClass.LinearDamperPropertyClass = (LinearDamperPropertyClass)value; }
 		}
 
-		private void cmdCancel_Click(object sender, System.EventArgs e)
+		/// <summary>A new linear damper on the joint.</summary>
+		protected override DynamicPropertyClass CreateProperty()
 		{
-			Close();
+			return new LinearDamperPropertyClass(m_constraintClass);
 		}
-
-		private void chkEnable_CheckedChanged(object sender, System.EventArgs e)
-		{
-			txtValue.Enabled = chkEnable.Checked;
-			cmbValueUnit.Enabled = chkEnable.Checked;
-			cmdOK.Enabled = AllParametersAreValid();
-		}
-
-		/// <summary>
-		/// The damping coefficient must be greater than zero.
-		/// </summary>
-		private void txtValue_TextChanged(object sender, System.EventArgs e)
-		{
-			txtValue.ForeColor = InventorButton.ValidatePositiveFloatInput(txtValue.Text.Trim()) ? Color.Black : Color.Red;
-			cmdOK.Enabled = AllParametersAreValid();
-		}
-
-		/// <summary>
-		/// True when the damper is switched off or its value is positive.
-		/// </summary>
-		private bool AllParametersAreValid()
-		{
-			return !chkEnable.Checked || InventorButton.ValidatePositiveFloatInput(txtValue.Text.Trim());
-		}
-		#endregion
-
-		#region Windows Form Designer generated code
-
-		protected override void Dispose(bool disposing)
-		{
-			if (disposing && components != null)
-			{
-				components.Dispose();
-			}
-			base.Dispose(disposing);
-		}
-
-		private void InitializeComponent()
-		{
-			this.components = new System.ComponentModel.Container();
-			this.chkEnable = new System.Windows.Forms.CheckBox();
-			this.label1 = new System.Windows.Forms.Label();
-			this.txtValue = new System.Windows.Forms.TextBox();
-			this.cmbValueUnit = new System.Windows.Forms.ComboBox();
-			this.cmdOK = new System.Windows.Forms.Button();
-			this.cmdCancel = new System.Windows.Forms.Button();
-			this.toolTip1 = new System.Windows.Forms.ToolTip(this.components);
-			this.SuspendLayout();
-			// chkEnable
-			this.chkEnable.AutoSize = true;
-			this.chkEnable.Location = new System.Drawing.Point(12, 12);
-			this.chkEnable.Name = "chkEnable";
-			this.chkEnable.Text = "Enable Linear Damper";
-			this.toolTip1.SetToolTip(this.chkEnable, "Check to Apply a Linear Damper to the Joint");
-			this.chkEnable.CheckedChanged += new System.EventHandler(this.chkEnable_CheckedChanged);
-			// label1
-			this.label1.AutoSize = true;
-			this.label1.Location = new System.Drawing.Point(12, 45);
-			this.label1.Name = "label1";
-			this.label1.Text = "Damping:";
-			// txtValue
-			this.txtValue.Location = new System.Drawing.Point(100, 42);
-			this.txtValue.Name = "txtValue";
-			this.txtValue.Size = new System.Drawing.Size(80, 20);
-			this.toolTip1.SetToolTip(this.txtValue, "Enter Damping Coefficient");
-			this.txtValue.TextChanged += new System.EventHandler(this.txtValue_TextChanged);
-			// cmbValueUnit
-			this.cmbValueUnit.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-			this.cmbValueUnit.Items.AddRange(new object[] { "N s/m", "lbf s/in", "N s/mm" });
-			this.cmbValueUnit.Location = new System.Drawing.Point(190, 42);
-			this.cmbValueUnit.Name = "cmbValueUnit";
-			this.cmbValueUnit.Size = new System.Drawing.Size(90, 21);
-			this.toolTip1.SetToolTip(this.cmbValueUnit, "Select Unit of Damping Coefficient");
-			// cmdOK
-			this.cmdOK.Location = new System.Drawing.Point(124, 80);
-			this.cmdOK.Name = "cmdOK";
-			this.cmdOK.Size = new System.Drawing.Size(75, 23);
-			this.cmdOK.Text = "OK";
-			this.cmdOK.Click += new System.EventHandler(this.cmdOK_Click);
-			// cmdCancel
-			this.cmdCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-			this.cmdCancel.Location = new System.Drawing.Point(205, 80);
-			this.cmdCancel.Name = "cmdCancel";
-			this.cmdCancel.Size = new System.Drawing.Size(75, 23);
-			this.cmdCancel.Text = "Cancel";
-			this.cmdCancel.Click += new System.EventHandler(this.cmdCancel_Click);
-			// LinearDamperCmdDlg
-			this.AcceptButton = this.cmdOK;
-			this.CancelButton = this.cmdCancel;
-			this.ClientSize = new System.Drawing.Size(292, 113);
-			this.Controls.AddRange(new System.Windows.Forms.Control[] { this.chkEnable, this.label1, this.txtValue, this.cmbValueUnit, this.cmdOK, this.cmdCancel });
-			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedToolWindow;
-			this.Name = "LinearDamperCmdDlg";
-			this.Text = " IN-Motion : Linear Damper";
-			this.ResumeLayout(false);
-			this.PerformLayout();
-		}
-		#endregion
 	}
 }
