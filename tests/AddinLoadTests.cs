@@ -83,6 +83,20 @@ namespace INMotion2010.Tests
         }
 
         [Fact]
+        public void RegisterAndUnregister_WriteAndClearTheAddinKeys()
+        {
+            string clsid = "CLSID\\{8f61d1ef-edfe-4ddd-904e-1c3f1ac12261}";
+            StandardAddInServer.Register(typeof(StandardAddInServer));
+            using (Microsoft.Win32.RegistryKey settings = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(clsid + "\\Settings"))
+            {
+                Assert.Equal("Standard", settings.GetValue("AddInType"));
+                Assert.Equal("1", settings.GetValue("LoadOnStartUp"));
+            }
+            StandardAddInServer.Unregister(typeof(StandardAddInServer));
+            Assert.Null(Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(clsid + "\\Settings"));
+        }
+
+        [Fact]
         public void Deactivate_AfterClose_UnloadsTheAddin()
         {
             using (AddinHarness h = new AddinHarness("pendulum.iam"))
