@@ -42,6 +42,8 @@ namespace INMotion2010.Tests
             System.IO.File.Copy(Path.Combine(SampleFolder, _sample), FileName);
             Application = new HostApplication(_style);
             Document = Application.OpenAssembly(FileName);
+            // The host's window exists when add-ins load (Mono's Form.Show(owner) fails on handle 0).
+            Application.MainFrame = new Form();
             Server = new StandardAddInServer();
             typeof(StandardAddInServer).GetMethod("LoadINMotionAddin", BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(Server, new object[] { new InventorHost.AddInSite(Application), true });

@@ -36,7 +36,8 @@ namespace INMotion2010Project
 
         /// <summary>
         /// This method is called when the delete plot command is executed; it removes the selected
-        /// marker's plot from the plot list of the occurrence that owns the marker.
+        /// marker's plot from the plot list of the occurrence that owns the marker and closes the
+        /// marker's open plot windows (a plot is titled with its marker's label).
         /// </summary>
         /// <param name="context"></param>
         protected override void ButtonDefinition_OnExecute(Inventor.NameValueMap context)
@@ -50,6 +51,13 @@ namespace INMotion2010Project
                     if (occurrenceClass.MarkerClassList.Contains(markerClass))
                     {
                         occurrenceClass.DeleteGraphPlotDetailsClass(markerClass.GetGraphPlotDetailsClass());
+                    }
+                }
+                foreach (ShowPlotCmdDlg plot in System.Linq.Enumerable.ToList(System.Linq.Enumerable.OfType<ShowPlotCmdDlg>(System.Windows.Forms.Application.OpenForms)))
+                {
+                    if (((ZedGraph.ZedGraphControl)plot.Controls["zg1"]).GraphPane.Title.Text == markerClass.BrowserNode.BrowserNodeDefinition.Label)
+                    {
+                        plot.Close();
                     }
                 }
             }

@@ -516,7 +516,7 @@ namespace INMotion2010Project
 				}
 				else if (m_unitIndex == 2)
 				{
-					convertedValue = _measurementComponentValue * 10000;
+					convertedValue = _measurementComponentValue * 100000;
 				}
 			}
 			else
