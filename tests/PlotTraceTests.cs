@@ -59,7 +59,7 @@ namespace INMotion2010.Tests
         /// <summary>Opens a plot with a button.</summary>
         private static ShowPlotCmdDlg Plot(AddinHarness _h, string _node, string _button)
         {
-            _h.Execute(_node == null ? null : _h.Node(_node), _button);
+            _h.Execute(_h.Node(_node), _button);
             return System.Windows.Forms.Application.OpenForms.OfType<ShowPlotCmdDlg>().Last();
         }
 
@@ -129,7 +129,7 @@ namespace INMotion2010.Tests
         }
 
         /// <summary>Turns the trace of a marker on with a colour and trail length, simulates and plays all frames.</summary>
-        private static Form TraceAndPlay(AddinHarness _h, string _marker, Color _color, int _trail)
+        private static void TraceAndPlay(AddinHarness _h, string _marker, Color _color, int _trail)
         {
             Modal(_h, _marker, "TraceSettingsButton", f =>
             {
@@ -142,7 +142,6 @@ namespace INMotion2010.Tests
             AddinHarness.Control<CheckBox>(deck, "chkPlayback").Checked = true;
             Click(deck, "cmdPlay");
             Assert.True(AddinHarness.Pump(() => AddinHarness.Control<Button>(deck, "cmdPlayB").Enabled, 30000));
-            return deck;
         }
 
         /// <summary>Adds a constant load or motion to a joint through its dialog (value field, unit 0).</summary>
@@ -199,8 +198,11 @@ namespace INMotion2010.Tests
                 Simulate(h);
                 Form plot = Update(Plot(h, "Block:Origin", "ShowPlotButton"), (int)Column1Index.Position, (int)Column2Index.X, 0);
                 string file = Path.Combine(Path.GetDirectoryName(h.FileName), "plot.csv");
-                AddinHarness.Answer(() => plot.GetType().GetMethod("ShowSaveAsForExportCSV", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                    .Invoke(plot, new object[] { null, EventArgs.Empty }), f =>
+                // the graph's context menu, as a right click opens it
+                ContextMenuStrip menu = AddinHarness.Control<ZedGraphControl>(plot, "zg1").ContextMenuStrip;
+                menu.Show(plot, new System.Drawing.Point(100, 100));
+                ToolStripItem export = menu.Items.Cast<ToolStripItem>().Single(i => i.Text == "Export Data as CSV");
+                AddinHarness.Answer(() => export.PerformClick(), f =>
                 {
                     Button save = All(f).OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == "Save");
                     if (save != null)
