@@ -29,7 +29,7 @@ namespace INMotion2010.Tests
             Button simulate = AddinHarness.Control<Button>(deck, "cmdSimulate");
             simulate.PerformClick();
             Assert.True(AddinHarness.Pump(() => simulate.Enabled, 60000));
-            Assert.Equal((int)Math.Round(double.Parse(_end, System.Globalization.CultureInfo.InvariantCulture) * 100) + 1, _h.Session.SimulationFrameClassList.Count);
+            Assert.Equal((int)(double.Parse(_end, System.Globalization.CultureInfo.InvariantCulture) * 100 + 1e-9) + 1, _h.Session.SimulationFrameClassList.Count);
             return deck;
         }
 
@@ -367,6 +367,18 @@ namespace INMotion2010.Tests
                     // down the rod: the velocity lies along (0.996195, -0.087156, 0), pointing down
                     Assert.Equal(-0.087156 * c[3][i], c[1][i], 1e-6);
                 }
+            }
+        }
+
+        [Fact]
+        public void PlotTimesAreTheFrameTimesWhenTheRangeIsNoWholeNumberOfIntervals()
+        {
+            using (AddinHarness h = new AddinHarness("pendulum.iam"))
+            {
+                Simulate(h, "0.255");   // 26 frames, the last at 0.25 s
+                IPointList points = Curve(Plot(h, "Arm:Origin", "ShowPlotButton")).Points;
+                Assert.Equal(0.25, points[25].X, 9);
+                Assert.Equal(0.12, points[12].X, 9);
             }
         }
 

@@ -222,9 +222,8 @@ namespace INMotion2010Project
 			double dblTimeEnd = m_motionSessionClass.SimulationSettings.TimeEnd;
 			
 			double dblTimeRange = dblTimeEnd - dblTimeStart;
-			// The gap counts every frame, deleted ones included, so a frame keeps its time slot
-			// when its neighbours are deleted. With TimeStart 0, TimeEnd 2 and 5 frames, the gap
-			// is 0.5 and frame 3 sits at 1.0 s.
+			// Each point takes the time stored with its frame (TimeStart + (i - 1) * FrameInterval
+			// of the run), not a gap from the current settings.
 			double dblTimeGap = dblTimeRange / (aNoOfFrames - 1);
 			double presentTime = 0.0;
 			
@@ -236,7 +235,7 @@ namespace INMotion2010Project
 					//frames that are deleted are set to null
 					if (aCADSMClass.CheckFrame(i))
 					{
-						presentTime = dblTimeStart + (dblTimeGap * (i - 1));
+						presentTime = m_motionSessionClass.SimulationFrameClassList[i - 1].PresentTime;
 						
 						System.Array anArrayMarkerPositionalData = new double[28];
 						anArrayMarkerPositionalData = (System.Array)m_markerClass.CADSMMarker.Pos4by4VelAccData(i);
@@ -268,8 +267,7 @@ namespace INMotion2010Project
 			double dblTimeEnd = m_motionSessionClass.SimulationSettings.TimeEnd;
 			
 			double dblTimeRange = dblTimeEnd - dblTimeStart;
-			// Same spacing as in UpdateSimulationMarkerClassList: frame i sits at TimeStart plus
-			// (i - 1) gaps.
+			// Same as in UpdateSimulationMarkerClassList: frame i keeps its stored time.
 			double dblTimeGap = dblTimeRange / (aNoOfFrames - 1);
 			double presentTime = 0.0;
 			
@@ -280,7 +278,7 @@ namespace INMotion2010Project
 					//frames that are deleted are set to null
 					if (aCADSMClass.CheckFrame(i))
 					{
-						presentTime = dblTimeStart + (dblTimeGap * (i - 1));
+						presentTime = m_motionSessionClass.SimulationFrameClassList[i - 1].PresentTime;
 						System.Array anArrayForceTorqueData = GetForceTorqueArray(i);
 											
 						SimulationForceTorqueOutputClass simulationForceTorqueClass 
