@@ -44,8 +44,6 @@ namespace INMotion2010.Tests
             // The host's window exists before add-ins load: dialogs take it as their owner.
             Application.MainFrame = new Form();
             Document = Application.OpenAssembly(FileName);
-            // The host's window exists when add-ins load (Mono's Form.Show(owner) fails on handle 0).
-            Application.MainFrame = new Form();
             Server = new StandardAddInServer();
             typeof(StandardAddInServer).GetMethod("LoadINMotionAddin", BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(Server, new object[] { new InventorHost.AddInSite(Application), true });
