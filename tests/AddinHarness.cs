@@ -104,7 +104,8 @@ namespace INMotion2010.Tests
         }
         /// <summary>
         /// Runs an action that opens a modal window and answers each new window with the given action
-        /// from a timer on the same thread, so that no run waits for a click.
+        /// from a timer on the same thread, so that no run waits for a click. Forms of other threads (the
+        /// splash) are left alone: under Mono, reading them from here can crash the test host.
         /// </summary>
         public static void Answer(Action _action, Action<Form> _answer)
         {
@@ -115,7 +116,7 @@ namespace INMotion2010.Tests
                 {
                     foreach (Form form in System.Windows.Forms.Application.OpenForms.Cast<Form>().ToList())
                     {
-                        if (!before.Contains(form) && form.Visible)
+                        if (!before.Contains(form) && !form.InvokeRequired && form.Visible)
                         {
                             before.Add(form);
                             _answer(form);

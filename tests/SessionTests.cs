@@ -37,6 +37,7 @@ namespace INMotion2010.Tests
                     f.Close();
                 }
             });
+            AddinHarness.WaitForSplash();
             Assert.Empty(windows);
         }
 
