@@ -218,13 +218,8 @@ namespace INMotion2010Project
 			aNoOfFrames = m_motionSessionClass.SimulationFrameClassList.Count;
 			
 			Int16 i = 1;
-			double dblTimeStart = m_motionSessionClass.SimulationSettings.TimeStart;
-			double dblTimeEnd = m_motionSessionClass.SimulationSettings.TimeEnd;
-			
-			double dblTimeRange = dblTimeEnd - dblTimeStart;
 			// Each point takes the time stored with its frame (TimeStart + (i - 1) * FrameInterval
 			// of the run), not a gap from the current settings.
-			double dblTimeGap = dblTimeRange / (aNoOfFrames - 1);
 			double presentTime = 0.0;
 			
 			// With no frames, the list stays empty and the graph shows no points.
@@ -263,12 +258,7 @@ namespace INMotion2010Project
 			aNoOfFrames = m_motionSessionClass.SimulationFrameClassList.Count;
 			
 			Int16 i = 1;
-			double dblTimeStart = m_motionSessionClass.SimulationSettings.TimeStart;
-			double dblTimeEnd = m_motionSessionClass.SimulationSettings.TimeEnd;
-			
-			double dblTimeRange = dblTimeEnd - dblTimeStart;
 			// Same as in UpdateSimulationMarkerClassList: frame i keeps its stored time.
-			double dblTimeGap = dblTimeRange / (aNoOfFrames - 1);
 			double presentTime = 0.0;
 			
 			if (aNoOfFrames > 0)
