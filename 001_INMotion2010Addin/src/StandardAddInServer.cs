@@ -157,15 +157,14 @@ namespace INMotion2010Addin
         public void Deactivate()
         {
                 if (m_userInterfaceManager == null) return;
-                // If unloading happens while IN-Motion is the active environment, only the browser
-                // pane is restored. Events, sessions and the application reference stay in place
-                // and are not released in that case.
+                // If unloading happens while IN-Motion is the active environment, the browser pane
+                // is restored first. Events, sessions and the application reference are released
+                // in either case.
                 if (m_userInterfaceManager.ActiveEnvironment.InternalName == "INxMotionEnvironment")
                 {
                     MotionSessionClass mtn = InventorButton.GetMotionSessionClass();
                     mtn.RestoreAssemblyModelBrowserPane();
                 }
-                else
                 {
                     try
                     {
@@ -173,10 +172,18 @@ namespace INMotion2010Addin
                         RemoveINMotionEnvironmentFromParallelEnvironments();
 
                         // Events are detached before the sessions are quit and the application is
-                        // released, so a reset event cannot reach a handler whose objects are
-                        // already gone.
+                        // released, so no event can reach a handler whose objects are already
+                        // gone.
                         m_userInterfaceEvents.OnResetCommandBars -= UserInterfaceEventsSink_OnResetCommandBarsEventDelegate;
                         m_userInterfaceEvents.OnResetRibbonInterface -= UserInterfaceEventsSink_OnResetRibbonInterfaceEventDelegate;
+                        m_userInterfaceEvents.OnResetEnvironments -= UserInterfaceEvents_OnResetEnvironments;
+                        m_userInterfaceEvents.OnEnvironmentChange -= m_userInterfaceEvents_OnEnvironmentChange;
+                        m_applicationEvents.OnActivateDocument -= m_applicationEvents_OnActivateDocument;
+                        m_applicationEvents.OnNewEditObject -= m_applicationEvents_OnNewEditObject;
+                        m_applicationEvents.OnTerminateDocument -= m_applicationEvents_OnTerminateDocument;
+                        m_applicationEvents.OnCloseDocument -= m_applicationEvents_OnCloseDocument;
+                        m_applicationEvents.OnSaveDocument -= m_applicationEvents_OnSaveDocument;
+                        m_userInputEvents.OnContextMenu -= m_userInputEvents_OnContextMenu;
                         
                         UserInterfaceEventsSink_OnResetCommandBarsEventDelegate = null;
                         UserInterfaceEventsSink_OnResetRibbonInterfaceEventDelegate = null;
@@ -374,10 +381,12 @@ namespace INMotion2010Addin
                                 }
 
                                 // If the constructor above threw, MyMotionSessionClass is still
-                                // null here. A null is then added to the list and the next line
-                                // throws out of the event handler.
-                                InventorButton.MotionSessionClassList.Add(MyMotionSessionClass);
-                                MyMotionSessionClass.UpdateMotionBrowser();
+                                // null here; it is then neither listed nor used.
+                                if (MyMotionSessionClass != null)
+                                {
+                                    InventorButton.MotionSessionClassList.Add(MyMotionSessionClass);
+                                    MyMotionSessionClass.UpdateMotionBrowser();
+                                }
 
                             }
                             // Update Model Browser Pane through current motion session class
