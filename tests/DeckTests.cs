@@ -127,7 +127,10 @@ namespace INMotion2010.Tests
                 // The transcript streams while the run goes on.
                 Assert.True(AddinHarness.Pump(() => h.Session.SimulationFrameClassList.Count > 2 && Get<RichTextBox>(deck, "richTextTranscript").Text != "", 30000));
                 Click(deck, "cmdStopSimulation");
+                // Simulate and Playback wait until the worker has stopped.
+                Assert.False(Get<Button>(deck, "cmdSimulate").Enabled || Get<CheckBox>(deck, "chkPlayback").Enabled);
                 Assert.True(AddinHarness.Pump(() => Get<RichTextBox>(deck, "richTextTranscript").Text.Contains("Simulation Cancelled"), 30000));
+                Assert.True(Get<Button>(deck, "cmdSimulate").Enabled && Get<CheckBox>(deck, "chkPlayback").Enabled);
                 Assert.True(h.Session.SimulationFrameClassList.Count < 1000);
             }
         }

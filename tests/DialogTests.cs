@@ -169,6 +169,32 @@ namespace INMotion2010.Tests
             }
         }
 
+        /// <summary>Clicking the pressed mode button of a motion leaves no mode: OK is off until one is pressed again.</summary>
+        [Theory]
+        [InlineData("pendulum.iam", "Pivot", "SetRotationButton")]
+        [InlineData("slider.iam", "Rod", "SetTranslationButton")]
+        public void MotionWithNoModePressedCannotBeConfirmed(string _sample, string _node, string _button)
+        {
+            using (AddinHarness h = new AddinHarness(_sample))
+            {
+                List<bool> okEnabled = new List<bool>();
+                Drive(h, _node, _button, f =>
+                {
+                    CheckBox constant = AddinHarness.Control<CheckBox>(f, "chkConstantMotion");
+                    Func<bool> ok = () => AddinHarness.Control<Button>(f, "cmdOK").Enabled;
+                    AddinHarness.Control<CheckBox>(f, "chkEnableMotion").Checked = true;
+                    AddinHarness.Control<TextBox>(f, "txtConstantValue").Text = "1";
+                    okEnabled.Add(ok());
+                    constant.Checked = false;
+                    okEnabled.Add(ok());
+                    constant.Checked = true;
+                    okEnabled.Add(ok());
+                    AddinHarness.Control<Button>(f, "cmdCancel").PerformClick();
+                });
+                Assert.Equal(new[] { true, false, true }, okEnabled);
+            }
+        }
+
         /// <summary>The value typed in a unit reaches the solver's load expression in SI units.</summary>
         [Theory]
         [InlineData("slider.iam", "Rod", "AddJointForceButton", "ForcePropertyClass", 1, 4.448222)]

@@ -394,6 +394,12 @@ namespace INMotion2010.Tests
                 IPointList points = Curve(plot).Points;
                 Assert.Equal(Enumerable.Range(1, 101).Select(i => (double)i), Enumerable.Range(0, points.Count).Select(i => points[i].X));
                 Assert.Equal("Frame Number", AddinHarness.Control<ZedGraphControl>(plot, "zg1").GraphPane.XAxis.Title.Text);
+
+                // Reopened, the plot shows its saved choice, and Update keeps it.
+                plot.Close();
+                plot = Plot(h, "Arm:Origin", "ShowPlotButton");
+                Click(plot, "cmdDone");
+                Assert.Equal("Frame Number", AddinHarness.Control<ZedGraphControl>(plot, "zg1").GraphPane.XAxis.Title.Text);
             }
         }
 

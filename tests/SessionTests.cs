@@ -108,6 +108,22 @@ namespace INMotion2010.Tests
             }
         }
 
+        /// <summary>A marker on an axis that is not square to a world axis has unit axes at right angles.</summary>
+        [Fact]
+        public void MarkerOfASlantedAxisIsOrthonormal()
+        {
+            using (AddinHarness h = Enter("joints.iam"))
+            {
+                ConstraintClass constraintClass = h.Session.ConstraintClassList.Find(c => c.ConstraintName == "SlantedAxes");
+                foreach (Matrix marker in new[] { constraintClass.Marker1Transformationf, constraintClass.Marker2Transformationf })
+                {
+                    for (int i = 1; i <= 3; i++)
+                        for (int j = 1; j <= 3; j++)
+                            Assert.Equal(i == j ? 1.0 : 0.0, Enumerable.Range(1, 3).Sum(k => marker.get_Cell(k, i) * marker.get_Cell(k, j)), 9);
+                }
+            }
+        }
+
         [Fact]
         public void SavedDataComesBackWhenTheFileIsReopenedAndEntered()
         {

@@ -1028,15 +1028,15 @@ namespace INMotion2010Project
             if (vectorZToZAngle < 0.1)//Inventor converges to zero if two magnitudes are same.
             {
                 // With parallel z axes, x1 pointing away from y2 (90° to 180°) keeps the raw
-                // angle. Otherwise the supplement pi - angle is used. Example: an x–x angle of 0.4
-                // on the other side gives 2.74.
+                // angle. Otherwise x2 lies on the negative side and the angle is negated. Example:
+                // an x–x angle of 0.4 on the other side gives -0.4.
                 if (vectorXToYAngle >= m_PI / 2 && vectorXToYAngle < m_PI)
                 {
                     rotateX = vectorXToXAngle;
                 }
                 else
                 {
-                    rotateX = m_PI - vectorXToXAngle;
+                    rotateX = -vectorXToXAngle;
                 }
             }
             else
@@ -1049,7 +1049,7 @@ namespace INMotion2010Project
                 }
                 else
                 {
-                    rotateX = m_PI - vectorXToXAngle;
+                    rotateX = -vectorXToXAngle;
                 }
             }
             return rotateX;
@@ -1205,8 +1205,8 @@ namespace INMotion2010Project
         /// </summary>
         private void AddAllowZRotationJoint(INMotion2010.CSMRevoluteJoint aJoint)
         {
-            INMotion2010.CSMMarker aMarkerI = GetJointMarkerCommon(m_jointIdentifier1, 1, m_occurrenceClass1, "RotaryDamperI");
-            INMotion2010.CSMMarker aMarkerJ = GetJointMarkerCommon(m_jointIdentifier2, 2, m_occurrenceClass2, "RotaryDamperJ");
+            INMotion2010.CSMMarker aMarkerI = GetJointMarkerCommon(m_jointIdentifier1, 1, m_occurrenceClass1, "AllowZRotationI");
+            INMotion2010.CSMMarker aMarkerJ = GetJointMarkerCommon(m_jointIdentifier2, 2, m_occurrenceClass2, "AllowZRotationJ");
 
             INMotion2010.CSMAllowZRotation aAllowZRotation = (CSMAllowZRotation)aJoint.AllowZRotation();
             aAllowZRotation.MarkerI = aMarkerI.FullName();
@@ -1216,8 +1216,8 @@ namespace INMotion2010Project
 
         private void AddAllowZRotationJoint(INMotion2010.CSMCylindricalJoint aJoint)
         {
-            INMotion2010.CSMMarker aMarkerI = GetJointMarkerCommon(m_jointIdentifier1, 1, m_occurrenceClass1, "RotaryDamperI");
-            INMotion2010.CSMMarker aMarkerJ = GetJointMarkerCommon(m_jointIdentifier2, 2, m_occurrenceClass2, "RotaryDamperJ");
+            INMotion2010.CSMMarker aMarkerI = GetJointMarkerCommon(m_jointIdentifier1, 1, m_occurrenceClass1, "AllowZRotationI");
+            INMotion2010.CSMMarker aMarkerJ = GetJointMarkerCommon(m_jointIdentifier2, 2, m_occurrenceClass2, "AllowZRotationJ");
 
             INMotion2010.CSMAllowZRotation aAllowZRotation = (CSMAllowZRotation)aJoint.AllowZRotation();
             aAllowZRotation.MarkerI = aMarkerI.FullName();
@@ -1368,8 +1368,8 @@ namespace INMotion2010Project
         }
 
         /// <summary>
-        /// Completes a frame from a single z direction. An axis fairly far from z gives y = z × a
-        /// and x = y × z. The result is orthonormal when z is a unit vector.
+        /// Completes a frame from a single z direction. An axis fairly far from z gives y = z × a,
+        /// normalised, and x = y × z. The result is orthonormal when z is a unit vector.
         /// </summary>
         private Matrix GetCommonNormalRootPointTransformationF(Vector vectorZ, Point entity_MainPoint)
         {
@@ -1378,6 +1378,7 @@ namespace INMotion2010Project
             double vectorZz = vectorZ.Z;
             Vector orthogonalVector = GetOrthogonalVector(vectorZx, vectorZy, vectorZz);
             Vector vectorY = vectorZ.CrossProduct(orthogonalVector);
+            vectorY.Normalize();
             Vector vectorX = vectorY.CrossProduct(vectorZ);
 
             Matrix entityTransformationf = m_OTG.CreateMatrix();

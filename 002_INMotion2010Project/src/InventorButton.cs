@@ -208,9 +208,16 @@ namespace INMotion2010Project
             m_splashForm = new SplashScreenCmdDlg();
             m_splashForm.ShowInTaskbar = false;
             // Runs on its own thread, so this modal loop does not block the add-in; it ends only
-            // when the thread is aborted or the dialog closes itself.
-            m_splashForm.ShowDialog(WindowsWrapperForForm);
-            m_splashForm.Dispose();
+            // when the thread is aborted or the dialog closes itself. The form is disposed either
+            // way.
+            try
+            {
+                m_splashForm.ShowDialog(WindowsWrapperForForm);
+            }
+            finally
+            {
+                m_splashForm.Dispose();
+            }
         }
 
         /// <summary>
@@ -319,9 +326,8 @@ namespace INMotion2010Project
                 // Parsing uses the current culture, so the decimal separator the user must type
                 // depends on the Windows locale; an empty or null string returns false.
                 float value = float.Parse(input);
-                // Zero is rejected. NaN also passes this check, since every comparison with NaN is
-                // false.
-                if (value <= 0.0) return false;
+                // Zero is rejected. So is NaN, since every comparison with NaN is false.
+                if (!(value > 0.0)) return false;
             }
             catch
             {
@@ -348,8 +354,8 @@ namespace INMotion2010Project
             try
             {
                 float value = float.Parse(input);
-                // Zero is accepted here, unlike ValidatePositiveFloatInput.
-                if (value < 0) return false;
+                // Zero is accepted here, unlike ValidatePositiveFloatInput; NaN is not.
+                if (!(value >= 0)) return false;
             }
             catch
             {

@@ -172,10 +172,10 @@ namespace INMotion2010Project
             m_graphPlotDetailsClassList = new List<GraphPlotDetailsClass>();
 
             m_markerClassList = new List<MarkerClass>();
-            // The identifier is keyed on the occurrence name, so two occurrences of one document
-            // with the same name share a graphics set and the later one deletes the earlier one's
-            // graphics.
-            m_graphicsIdentifier = "IN-Motion-Markers-" + _occurrence.Name;
+            // The identifier is keyed on the occurrence name and the session index, so two
+            // occurrences of one document with the same name (in different sub-assemblies) each
+            // keep a graphics set of their own.
+            m_graphicsIdentifier = "IN-Motion-Markers-" + _occurrence.Name + "-" + _index.ToString();
 
             //prepare GraphicsDataSets and ClientGraphics to display markers
             if( m_hasChildren == true)

@@ -192,10 +192,11 @@ namespace INMotion2010Project
             }
             if (trackBar1.Value == trackBar1.Maximum)
             {
-                // In loop mode the value jumps straight to Minimum, and the next tick shows the
-                // first frame.
+                // In loop mode the last frame is shown, then the value jumps to Minimum, and the
+                // next tick shows the first frame.
                 if (m_loopPressed == true)
                 {
+                    DisplayCurrentFrame();
                     trackBar1.Value = trackBar1.Minimum;
                 }
                 else
@@ -221,6 +222,7 @@ namespace INMotion2010Project
             {
                 if (m_loopPressed == true)
                 {
+                    DisplayCurrentFrame();
                     trackBar1.Value = trackBar1.Maximum;
                 }
                 else
@@ -371,6 +373,8 @@ namespace INMotion2010Project
             if(dlgResult == DialogResult.OK && m_bmpFileNamesList.Count>0)
             {
                 m_aviFileName = saveFileDialog1.FileName;
+                System.Drawing.Bitmap BmpImage = null;
+                AviManager manager = null;
                 try
                 {
                     Avi.AVICOMPRESSOPTIONS_CLASS options = new Avi.AVICOMPRESSOPTIONS_CLASS();
@@ -392,8 +396,8 @@ namespace INMotion2010Project
 
                     // The first bitmap fixes the video stream's size and format; every later frame
                     // is added to that stream.
-                    System.Drawing.Bitmap BmpImage = (System.Drawing.Bitmap)Image.FromFile(m_bmpFileNamesList[0]);
-                    AviManager manager = new AviManager(m_aviFileName, false);
+                    BmpImage = (System.Drawing.Bitmap)Image.FromFile(m_bmpFileNamesList[0]);
+                    manager = new AviManager(m_aviFileName, false);
 
                     // The video is always written at 25 frames per second, whatever the timer
                     // interval was during capture.
@@ -412,6 +416,11 @@ namespace INMotion2010Project
                 }
                 catch
                 {
+                    // The failed attempt's bitmap and file are released first, so the same file
+                    // can be written again.
+                    if (BmpImage != null) BmpImage.Dispose();
+                    if (manager != null) manager.Close();
+                    manager = null;
                     try
                     {
                         Avi.AVICOMPRESSOPTIONS_CLASS options = new Avi.AVICOMPRESSOPTIONS_CLASS();
@@ -430,8 +439,8 @@ namespace INMotion2010Project
                         Avi.AVICOMPRESSOPTIONS opts = options.ToStruct();
 
 
-                        System.Drawing.Bitmap BmpImage = (System.Drawing.Bitmap)Image.FromFile(m_bmpFileNamesList[0]);
-                        AviManager manager = new AviManager(m_aviFileName, false);
+                        BmpImage = (System.Drawing.Bitmap)Image.FromFile(m_bmpFileNamesList[0]);
+                        manager = new AviManager(m_aviFileName, false);
 
                         VideoStream aviStream = manager.AddVideoStream(opts, 25.0, BmpImage);
                         BmpImage.Dispose();
@@ -446,7 +455,10 @@ namespace INMotion2010Project
                     }
                     catch 
                     {
+                        if (BmpImage != null) BmpImage.Dispose();
+                        if (manager != null) manager.Close();
                         MessageBox.Show(InventorButton.WindowsWrapperForForm, "Recording Error!! Please install Microsoft Video 1 (MSVC) or Cinepak (CVID) Codec \n for successfull Recording", "IN-Motion", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        return;
                     }
                 }
 
@@ -792,10 +804,11 @@ namespace INMotion2010Project
 
             if (IsRecording == true)
             {
-                // While recording with loop off, reaching either end stops recording and offers to
-                // save. With loop on, only Stop ends a recording.
+                // While recording with loop off, reaching either end records that end frame, then
+                // stops recording and offers to save. With loop on, only Stop ends a recording.
                 if (trackBar1.Value == trackBar1.Minimum && m_loopPressed == false)
                 {
+                    DisplayCurrentFrame();
                     IsRecording = false;
                     trackBar1.Enabled = true;
                     DisablePlayBButton();
@@ -809,6 +822,7 @@ namespace INMotion2010Project
                 }
                 else if (trackBar1.Value == trackBar1.Maximum && m_loopPressed == false)
                 {
+                    DisplayCurrentFrame();
                     IsRecording = false;
                     trackBar1.Enabled = true;
                     DisablePlayButton();
@@ -930,6 +944,10 @@ namespace INMotion2010Project
             {
                 timer1.Enabled = false;
                 EnableAllButtons();
+                if (IsRecording == true)
+                {
+                    StopRecording();
+                }
                 e.Handled = true;
             }
 

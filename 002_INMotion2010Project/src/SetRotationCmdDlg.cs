@@ -145,6 +145,8 @@ namespace INMotion2010Project
                     catch
                     {
                         MessageBox.Show("Enter a Proper Numerical Value", "IN-Motion", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        // The dialog stays open with what was typed, so the value can be mended.
+                        return;
                     }
                 }
                 else
@@ -170,6 +172,8 @@ namespace INMotion2010Project
                     catch
                     {
                         MessageBox.Show("Enter a Proper Numerical Value", "IN-Motion", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        // The dialog stays open with what was typed, so the value can be mended.
+                        return;
                     }
 
                 }
@@ -271,15 +275,16 @@ namespace INMotion2010Project
         }
         private void chkConstantRotation_CheckedChanged(object sender, System.EventArgs e)
         {
-            // The handler acts only on checking. Select*CheckBox unchecks the other button, and
-            // that button's handler must not undo this one.
+            // The controls change only on checking. Select*CheckBox unchecks the other button, and
+            // that button's handler must not undo this one. OK is recomputed either way, so it
+            // turns off when the pressed button is clicked again and no mode is left.
             if (chkConstantMotion.Checked)
             {
                 SelectConstantCheckBox();
                 EnableConstantControls();
                 DisableOscillatoryControls();
-                cmdOK.Enabled = AllParametersAreValid(); 
             }
+            cmdOK.Enabled = AllParametersAreValid();
         }
         private void chkOscillatoryRotation_CheckedChanged(object sender, System.EventArgs e)
         {
@@ -288,8 +293,8 @@ namespace INMotion2010Project
                 SelectOscillationCheckBox();
                 EnableOscillatoryControls();
                 DisableConstantControls();
-                cmdOK.Enabled = AllParametersAreValid(); 
             }
+            cmdOK.Enabled = AllParametersAreValid();
         }
         private void txtConstantValue_TextChanged(object sender, System.EventArgs e)
         {
@@ -395,7 +400,9 @@ namespace INMotion2010Project
             try
             {
                 float number = float.Parse(input);
-                if (number <= 0)
+                // Written as "not greater than zero" so that "NaN", which fails every comparison,
+                // is refused too.
+                if (!(number > 0))
                 {
                     return false;
                 }

@@ -193,6 +193,8 @@ namespace INMotion2010Project
                     catch
                     {
                         System.Windows.Forms.MessageBox.Show("Enter a Proper Numerical Value", "IN-Motion", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                        // The dialog stays open with what was typed, so the value can be mended.
+                        return;
                     }
                 }
                 else
@@ -217,6 +219,8 @@ namespace INMotion2010Project
                     catch
                     {
                         System.Windows.Forms.MessageBox.Show("Enter a Proper Numerical Value", "IN-Motion", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                        // The dialog stays open with what was typed, so the value can be mended.
+                        return;
                     }
                 } // end if else
             } // end if else
@@ -480,10 +484,10 @@ namespace INMotion2010Project
                 // return false. On .NET Framework it also throws for values beyond float range, so
                 // "1e39" is rejected even though it would be stored as a double.
                 float dummy = float.Parse(input);
-                // Zero counts as invalid: "0" and "-2.5" are rejected, "0.001" is accepted.
-                // Frequency and amplitude use this check, while constant value and offset may be
-                // zero or negative.
-                if (dummy <= 0)
+                // Zero counts as invalid: "0", "-2.5" and "NaN" (which fails every comparison) are
+                // rejected, "0.001" is accepted. Frequency and amplitude use this check, while
+                // constant value and offset may be zero or negative.
+                if (!(dummy > 0))
                     return false;
             }
             catch
@@ -579,9 +583,10 @@ namespace INMotion2010Project
         /// <param name="e"> not used </param>
         private void chkConstantMotion_CheckedChanged(object sender, System.EventArgs e)
         {
-            // Only acts when the button becomes pressed. SelectOscillationCheckBox unchecks this
-            // button, which fires this handler again with Checked false, and it must then do
-            // nothing to avoid a loop.
+            // The controls change only when the button becomes pressed. SelectOscillationCheckBox
+            // unchecks this button, which fires this handler again with Checked false, and it must
+            // then leave them alone to avoid a loop. OK is recomputed either way, so it turns off
+            // when the pressed button is clicked again and no mode is left.
             if (chkConstantMotion.Checked) // constand motion checkbox is checkec
             {
                 SelectConstantCheckBox();
@@ -589,8 +594,8 @@ namespace INMotion2010Project
                 // Oscillation fields keep their text and color but are ignored by
                 // AllParametersAreValid in constant mode, so a red offset does not block OK here.
                 DisableOscillatoryControls();
-                cmdOK.Enabled = AllParametersAreValid();
             }
+            cmdOK.Enabled = AllParametersAreValid();
             return;
         }
         /// <summary>
@@ -608,8 +613,8 @@ namespace INMotion2010Project
                 // Constant fields keep their text and color but are not checked in oscillation
                 // mode.
                 DisableConstantControls();
-                cmdOK.Enabled = AllParametersAreValid();
             }
+            cmdOK.Enabled = AllParametersAreValid();
             return;
         }
         #endregion

@@ -127,6 +127,7 @@ namespace INMotion2010Project
 			this.drpMarker.SelectedIndex = _graphPlotDetailsClass.PlotSymbol;
 			this.drpFrequency.SelectedIndex = _graphPlotDetailsClass.Frequency;
 			this.drpUnit.SelectedIndex = _graphPlotDetailsClass.Unit;
+			this.radXAxisFrameNumber.Checked = !_graphPlotDetailsClass.XAxisTime;
 
 			this.zg1.ContextMenuBuilder += new ZedGraph.ZedGraphControl.ContextMenuBuilderEventHandler(this.MyContextMenuBuilder); 
 		}
@@ -894,8 +895,9 @@ namespace INMotion2010Project
 		private void cmdColorButton_Click(object sender, System.EventArgs e)
 		{
 			new WindowsWrapperForForm(this.Handle);
-			colorDialog1.ShowDialog();
-			cmdColorButton.BackColor = colorDialog1.Color;
+			// Cancel keeps the colour the button had.
+			if (colorDialog1.ShowDialog() == DialogResult.OK)
+				cmdColorButton.BackColor = colorDialog1.Color;
 		}
 
 		private void radXAxisTime_CheckedChanged(object sender, System.EventArgs e)

@@ -202,13 +202,18 @@ namespace INMotion2010Project
 
             try
             {
-                // Failures while preparing the solver are ignored. The run then goes on with
-                // whatever CADSMClass and CADSMAssembly the session currently holds.
+                // A failure while preparing the solver is shown and no run starts, so no earlier
+                // or half-built solver is run.
                 m_motionSessionClass.AddCurrentInputAssemblyConfiguration();
                 m_motionSessionClass.InitializeCADSMClass();
             }
-            catch
+            catch (Exception aErr)
             {
+                System.Windows.Forms.MessageBox.Show(aErr.Message, "IN-Motion", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
+                EnableSimulateButton();
+                DisableStopSimulationButton();
+                EnablePlaybackCheckButton(true);
+                return;
             }
 
             aCADSMClass = m_motionSessionClass.CADSMClass;
@@ -1154,14 +1159,11 @@ namespace INMotion2010Project
 
         private void cmdStopSimulation_Click(object sender, System.EventArgs e)
         {
-            EnableSimulateButton();
             DisableStopSimulationButton();
 
-            EnablePlaybackCheckButton(true);
-
             // This only requests a stop. The worker sees it at the top of its next pass, which can
-            // be after a 100 ms wait. The buttons above are reset at once and set again in
-            // RunWorkerCompleted.
+            // be after a 100 ms wait. Simulate and Playback come back in RunWorkerCompleted, once
+            // the worker no longer runs or adds frames.
             m_simulationBackgroundWorker.CancelAsync();
         }
 
@@ -1688,6 +1690,8 @@ namespace INMotion2010Project
             if (aDialogResult == System.Windows.Forms.DialogResult.OK && m_bmpFileNamesList.Count > 0)
             {
                 m_aviFileName = saveFileDialog1.FileName;
+                System.Drawing.Bitmap aBitmap = null;
+                AviFile.AviManager manager = null;
                 
                 // Saving avi with all "bmp" files in m_bmpFileNamesList (MSVC codec)
 
@@ -1706,8 +1710,8 @@ namespace INMotion2010Project
                     aAVICOMPRESSOPTIONS.cbParms = 0;
                     aAVICOMPRESSOPTIONS.dwInterleaveEvery = 0;
                     AviFile.Avi.AVICOMPRESSOPTIONS aAVICOMPRESSOPTIONSstruct = aAVICOMPRESSOPTIONS.ToStruct();
-                    System.Drawing.Bitmap aBitmap = (System.Drawing.Bitmap)System.Drawing.Image.FromFile(m_bmpFileNamesList[0]);
-                    AviFile.AviManager manager = new AviFile.AviManager(m_aviFileName, false);
+                    aBitmap = (System.Drawing.Bitmap)System.Drawing.Image.FromFile(m_bmpFileNamesList[0]);
+                    manager = new AviFile.AviManager(m_aviFileName, false);
 
                     AviFile.VideoStream aVideoStream = manager.AddVideoStream(aAVICOMPRESSOPTIONSstruct, 25, aBitmap);
                     // Image.FromFile keeps its file open until disposed, so each bitmap is
@@ -1725,7 +1729,11 @@ namespace INMotion2010Project
                 }
                 catch
                 {
-                    // Saving with out MSVC Codec available
+                    // Saving with out MSVC Codec available. The failed attempt's bitmap and file
+                    // are released first, so the same file can be written again.
+                    if (aBitmap != null) aBitmap.Dispose();
+                    if (manager != null) manager.Close();
+                    manager = null;
 
                     try
                     {
@@ -1744,8 +1752,8 @@ namespace INMotion2010Project
                         aAVICOMPRESSOPTIONS.cbParms = 0;
                         aAVICOMPRESSOPTIONS.dwInterleaveEvery = 0;
                         AviFile.Avi.AVICOMPRESSOPTIONS aAVICOMPRESSOPTIONSstruct = aAVICOMPRESSOPTIONS.ToStruct();
-                        System.Drawing.Bitmap aBitmap = (System.Drawing.Bitmap)System.Drawing.Image.FromFile(m_bmpFileNamesList[0]);
-                        AviFile.AviManager manager = new AviFile.AviManager(m_aviFileName, false);
+                        aBitmap = (System.Drawing.Bitmap)System.Drawing.Image.FromFile(m_bmpFileNamesList[0]);
+                        manager = new AviFile.AviManager(m_aviFileName, false);
 
                         AviFile.VideoStream aVideoStream = manager.AddVideoStream(aAVICOMPRESSOPTIONSstruct, 25, aBitmap);
                         aBitmap.Dispose();
@@ -1761,7 +1769,10 @@ namespace INMotion2010Project
                     }
                     catch
                     {
+                        if (aBitmap != null) aBitmap.Dispose();
+                        if (manager != null) manager.Close();
                         System.Windows.Forms.MessageBox.Show(InventorButton.WindowsWrapperForForm, "Recording Error!! Please install Microsoft Video 1 (MSVC) or Cinepak (CVID) Codec \n for successfull Recording", "IN-Motion", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
+                        return;
                     }     
                 }
 
@@ -1795,6 +1806,10 @@ namespace INMotion2010Project
             {
                 m_playbackTimer.Stop();
                 EnablePlaybackButtonsAccordingToFrameIndex();
+                if (m_isRecording)
+                {
+                    StopRecording();
+                }
                 e.Handled = true;
             }
         }
