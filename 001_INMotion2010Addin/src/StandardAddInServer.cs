@@ -162,63 +162,60 @@ namespace INMotion2010Addin
                 // in either case.
                 if (m_userInterfaceManager.ActiveEnvironment.InternalName == "INxMotionEnvironment")
                 {
-                    MotionSessionClass mtn = InventorButton.GetMotionSessionClass();
-                    mtn.RestoreAssemblyModelBrowserPane();
+                    InventorButton.GetMotionSessionClass().RestoreAssemblyModelBrowserPane();
                 }
+                try
                 {
-                    try
+
+                    RemoveINMotionEnvironmentFromParallelEnvironments();
+
+                    // Events are detached before the sessions are quit and the application is
+                    // released, so no event can reach a handler whose objects are already
+                    // gone.
+                    m_userInterfaceEvents.OnResetCommandBars -= UserInterfaceEventsSink_OnResetCommandBarsEventDelegate;
+                    m_userInterfaceEvents.OnResetRibbonInterface -= UserInterfaceEventsSink_OnResetRibbonInterfaceEventDelegate;
+                    m_userInterfaceEvents.OnResetEnvironments -= UserInterfaceEvents_OnResetEnvironments;
+                    m_userInterfaceEvents.OnEnvironmentChange -= m_userInterfaceEvents_OnEnvironmentChange;
+                    m_applicationEvents.OnActivateDocument -= m_applicationEvents_OnActivateDocument;
+                    m_applicationEvents.OnNewEditObject -= m_applicationEvents_OnNewEditObject;
+                    m_applicationEvents.OnTerminateDocument -= m_applicationEvents_OnTerminateDocument;
+                    m_applicationEvents.OnCloseDocument -= m_applicationEvents_OnCloseDocument;
+                    m_applicationEvents.OnSaveDocument -= m_applicationEvents_OnSaveDocument;
+                    m_userInputEvents.OnContextMenu -= m_userInputEvents_OnContextMenu;
+                    
+                    UserInterfaceEventsSink_OnResetCommandBarsEventDelegate = null;
+                    UserInterfaceEventsSink_OnResetRibbonInterfaceEventDelegate = null;
+                    m_userInterfaceEvents = null;
+                    m_userInterfaceManager = null;
+                    inMotionEnvironment = null;
+
+                    // Release all handles.                        
+                    foreach (MotionSessionClass myMotionSessionClass in InventorButton.MotionSessionClassList)
                     {
-
-                        RemoveINMotionEnvironmentFromParallelEnvironments();
-
-                        // Events are detached before the sessions are quit and the application is
-                        // released, so no event can reach a handler whose objects are already
-                        // gone.
-                        m_userInterfaceEvents.OnResetCommandBars -= UserInterfaceEventsSink_OnResetCommandBarsEventDelegate;
-                        m_userInterfaceEvents.OnResetRibbonInterface -= UserInterfaceEventsSink_OnResetRibbonInterfaceEventDelegate;
-                        m_userInterfaceEvents.OnResetEnvironments -= UserInterfaceEvents_OnResetEnvironments;
-                        m_userInterfaceEvents.OnEnvironmentChange -= m_userInterfaceEvents_OnEnvironmentChange;
-                        m_applicationEvents.OnActivateDocument -= m_applicationEvents_OnActivateDocument;
-                        m_applicationEvents.OnNewEditObject -= m_applicationEvents_OnNewEditObject;
-                        m_applicationEvents.OnTerminateDocument -= m_applicationEvents_OnTerminateDocument;
-                        m_applicationEvents.OnCloseDocument -= m_applicationEvents_OnCloseDocument;
-                        m_applicationEvents.OnSaveDocument -= m_applicationEvents_OnSaveDocument;
-                        m_userInputEvents.OnContextMenu -= m_userInputEvents_OnContextMenu;
-                        
-                        UserInterfaceEventsSink_OnResetCommandBarsEventDelegate = null;
-                        UserInterfaceEventsSink_OnResetRibbonInterfaceEventDelegate = null;
-                        m_userInterfaceEvents = null;
-                        m_userInterfaceManager = null;
-                        inMotionEnvironment = null;
-
-                        // Release all handles.                        
-                        foreach (MotionSessionClass myMotionSessionClass in InventorButton.MotionSessionClassList)
-                        {
-                            // Each session's CADSM is quit before the list is set to null. After
-                            // this, InventorButton's static state holds no session.
-                            myMotionSessionClass.QuitCADSM();
-                        }
-                        InventorButton.DeleteAVIDirectories();
-                        InventorButton.MotionSessionClassList = null;
-                        InventorButton.InventorApplication = null;
-                        InventorButton.WindowsWrapperForForm = null;
-
-                        // Release Inventor Application
-                        System.Runtime.InteropServices.Marshal.ReleaseComObject(m_inventorApplication);
-                        m_inventorApplication = null;
-
-
-                        // Force a garbage collection to insure all objects are freed.
-                        System.GC.WaitForPendingFinalizers();
-                        System.GC.Collect();
-
+                        // Each session's CADSM is quit before the list is set to null. After
+                        // this, InventorButton's static state holds no session.
+                        myMotionSessionClass.QuitCADSM();
                     }
-                    catch (Exception e)
-                    {
-                        System.Windows.Forms.MessageBox.Show(e.ToString());
-                    }
+                    InventorButton.DeleteAVIDirectories();
+                    InventorButton.MotionSessionClassList = null;
+                    InventorButton.InventorApplication = null;
+                    InventorButton.WindowsWrapperForForm = null;
+
+                    // Release Inventor Application
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(m_inventorApplication);
+                    m_inventorApplication = null;
+
+
+                    // Force a garbage collection to insure all objects are freed.
+                    System.GC.WaitForPendingFinalizers();
+                    System.GC.Collect();
 
                 }
+                catch (Exception e)
+                {
+                    System.Windows.Forms.MessageBox.Show(e.ToString());
+                }
+
         }
 
         public void ExecuteCommand(int commandID)
@@ -406,8 +403,7 @@ namespace INMotion2010Addin
                         // Check command bar or ribbon tab
                         if (BeforeOrAfter == Inventor.EventTimingEnum.kAfter)
                         {
-                            bool n = CheckINMotionCommandBarOrRibbonTab();
-                            if (n == false)
+                            if (!CheckINMotionCommandBarOrRibbonTab())
                             {
                                 // This is reached only when the ribbon tab or command bar is not
                                 // active after activation. The session is assumed to exist here,
@@ -539,17 +535,17 @@ namespace INMotion2010Addin
                 if (BeforeOrAfter == Inventor.EventTimingEnum.kBefore)
                 {
                     // Remove the motion session of the terminated document
-                    foreach (MotionSessionClass motSesion in InventorButton.MotionSessionClassList.ToArray())
+                    foreach (MotionSessionClass motionSession in InventorButton.MotionSessionClassList.ToArray())
                     {
                         try
                         {
                             // Sessions are matched by full file name, so an unsaved document or
                             // two sessions with the same name can match the wrong entry or none.
                             // Any exception on a session is swallowed and the loop goes on.
-                            if (motSesion.DocumentName
+                            if (motionSession.DocumentName
                             == ((Inventor.Document)DocumentObject).FullFileName)
                             {
-                                InventorButton.RemoveMotionSessionClass(motSesion);
+                                InventorButton.RemoveMotionSessionClass(motionSession);
                             }
                         }
                         catch
@@ -576,14 +572,14 @@ namespace INMotion2010Addin
                 if (BeforeOrAfter == Inventor.EventTimingEnum.kBefore)
                 {
                     // Remove the motion session of the closed document
-                    foreach (MotionSessionClass motSesion in InventorButton.MotionSessionClassList.ToArray())
+                    foreach (MotionSessionClass motionSession in InventorButton.MotionSessionClassList.ToArray())
                     {
                         try
                         {
-                            if (motSesion.DocumentName
+                            if (motionSession.DocumentName
                             == ((Inventor.Document)DocumentObject).FullFileName)
                             {
-                                InventorButton.RemoveMotionSessionClass(motSesion);
+                                InventorButton.RemoveMotionSessionClass(motionSession);
                             }
                         }
                         catch
@@ -809,8 +805,7 @@ namespace INMotion2010Addin
             }
             else
             {
-                bool Active = mRibbonTab.Active;
-                IsActive = Active;
+                IsActive = mRibbonTab.Active;
             }
             return IsActive;
         }
