@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 namespace INMotion2010Project
 {
-    //Store all constraints
+    //Wraps one assembly constraint and builds its solver joint
     public class ConstraintClass
     {
         /// <summary>
@@ -64,10 +64,10 @@ namespace INMotion2010Project
         Boolean m_allowZRotation = false;
 
         /// <summary>
-        /// Pi written out by hand. It is used for the quadrant tests in
+        /// Pi (Math.PI). It is used for the quadrant tests in
         /// GetAngleXForConstraintMarkers and for degree conversion.
         /// </summary>
-        double m_PI = 3.141592653589793;
+        double m_PI = Math.PI;
 
         public int Index
         {
@@ -225,7 +225,7 @@ namespace INMotion2010Project
             SetEntityTransformationFandf();
         }
 
-        //Set the Marker1TransformationF (Junctions) wrt. Global coordinate system
+        //Set both marker frames, then move them into their occurrence's local frame
         private void SetEntityTransformationFandf()
         {
             // Any failure while reading the geometry is shown to the user instead of being thrown.
@@ -362,14 +362,12 @@ namespace INMotion2010Project
                 face = m_constraint.EntityOne as Face;
                 // A reversed face parameterisation means the face normal points opposite to the
                 // plane normal. The flag is passed on so that the marker z axis follows the face.
-                bool isParamReversed = face.IsParamReversed;
-                entityTransformationF = GetPlaneSurfaceMarkerTransformationF(face.Geometry as Plane, isParamReversed);
+                entityTransformationF = GetPlaneSurfaceMarkerTransformationF(face.Geometry as Plane, face.IsParamReversed);
             }
             else
             {
                 face = m_constraint.EntityTwo as Face;
-                bool isParamReversed = face.IsParamReversed;
-                entityTransformationF = GetPlaneSurfaceMarkerTransformationF(face.Geometry as Plane, isParamReversed);
+                entityTransformationF = GetPlaneSurfaceMarkerTransformationF(face.Geometry as Plane, face.IsParamReversed);
             }
             return entityTransformationF;
         }
@@ -542,8 +540,7 @@ namespace INMotion2010Project
             paramPoint.SetValue(1.0, 1);
             double[] entity_ParamPoint = new double[3];
             entity_SurfaceEvaluator.GetPointAtParam(ref paramPoint, ref entity_ParamPoint);
-            Matrix entityTransformationf = GetCommonEntityTransformationF(entity_MainPoint, entity_ParamPoint, entity_z);
-            return entityTransformationf;
+            return GetCommonEntityTransformationF(entity_MainPoint, entity_ParamPoint, entity_z);
         }
         /// <summary>
         /// The origin is the cylinder base point and z is the axis. The x axis points from the base
@@ -559,8 +556,7 @@ namespace INMotion2010Project
             paramPoint.SetValue(0.0, 1);
             double[] entity_ParamPoint = new double[3];
             entity_SurfaceEvaluator.GetPointAtParam(ref paramPoint, ref entity_ParamPoint);
-            Matrix entityTransformationf = GetCommonEntityTransformationF(entity_MainPoint, entity_ParamPoint, entity_z);
-            return entityTransformationf;
+            return GetCommonEntityTransformationF(entity_MainPoint, entity_ParamPoint, entity_z);
         }
         /// <summary>
         /// The cone uses the same construction as the cylinder: base point origin, axis as z, and
@@ -576,8 +572,7 @@ namespace INMotion2010Project
             paramPoint.SetValue(0.0, 1);
             double[] entity_ParamPoint = new double[3];
             entity_SurfaceEvaluator.GetPointAtParam(ref paramPoint, ref entity_ParamPoint);
-            Matrix entityTransformationf = GetCommonEntityTransformationF(entity_MainPoint, entity_ParamPoint, entity_z);
-            return entityTransformationf;
+            return GetCommonEntityTransformationF(entity_MainPoint, entity_ParamPoint, entity_z);
         }
 
         /// <summary>
@@ -614,15 +609,14 @@ namespace INMotion2010Project
             Vector pointSecond = m_OTG.CreateVector(pointSecondx, pointSecondy, pointSecondz);
             pointSecond.Normalize();
 
-            // The order of this cross product sets the handedness. Here z = second × first, with
-            // first as x and second as y.
-            Vector entity_z = pointSecond.CrossProduct(pointFirst);
-            entity_z.Normalize();
+            // The order of this cross product sets the handedness. Here y = second × first.
+            Vector entity_y = pointSecond.CrossProduct(pointFirst);
+            entity_y.Normalize();
 
             Matrix entityTransformationf = m_OTG.CreateMatrix();
             // SetCoordinateSystem takes the origin followed by the x, y and z axes. That gives x =
-            // first direction, y = second direction and z = their normal.
-            entityTransformationf.SetCoordinateSystem(entity_MainPoint, pointFirst, entity_z, pointSecond);
+            // first direction, y = their normal and z = second direction.
+            entityTransformationf.SetCoordinateSystem(entity_MainPoint, pointFirst, entity_y, pointSecond);
             return entityTransformationf;
         }
         /// <summary>
@@ -649,12 +643,11 @@ namespace INMotion2010Project
             #endregion
 
             #region Set Point 2
-            // Despite the name, this vector is passed as the y axis below.
-            Vector entity_x = entity_z.CrossProduct(entity_ParamPointVector);
+            Vector entity_y = entity_z.CrossProduct(entity_ParamPointVector);
             #endregion
 
             Matrix entityTransformationf = m_OTG.CreateMatrix();
-            entityTransformationf.SetCoordinateSystem(entity_MainPoint, entity_ParamPointVector, entity_x, entity_z);
+            entityTransformationf.SetCoordinateSystem(entity_MainPoint, entity_ParamPointVector, entity_y, entity_z);
             return entityTransformationf;
         }
 
@@ -682,11 +675,11 @@ namespace INMotion2010Project
             #endregion
 
             #region Set Point 2
-            Vector entity_x = entity_z.CrossProduct(entity_ParamPointVector);
+            Vector entity_y = entity_z.CrossProduct(entity_ParamPointVector);
             #endregion
 
             Matrix entityTransformationf = m_OTG.CreateMatrix();
-            entityTransformationf.SetCoordinateSystem(entity_MainPoint, entity_ParamPointVector, entity_x, entity_z);
+            entityTransformationf.SetCoordinateSystem(entity_MainPoint, entity_ParamPointVector, entity_y, entity_z);
             return entityTransformationf;
         }
         /// <summary>
@@ -718,8 +711,7 @@ namespace INMotion2010Project
             entity_ParamPointSecondVector.Normalize();
             #endregion
 
-            Matrix entityTransformationf = GetCommonNormalRootPointTransformationF(entity_ParamPointSecondVector, edgeLinear_MainPoint);
-            return entityTransformationf;
+            return GetCommonNormalRootPointTransformationF(entity_ParamPointSecondVector, edgeLinear_MainPoint);
         }
         /// <summary>
         /// A work plane marker has its z axis along the plane normal and its origin at the root
@@ -729,8 +721,7 @@ namespace INMotion2010Project
         {
             Point entity_MainPoint = entity.RootPoint;
             Vector entity_Vector = entity.Normal.AsVector();
-            Matrix entityTransformationf = GetCommonNormalRootPointTransformationF(entity_Vector, entity_MainPoint);
-            return entityTransformationf;
+            return GetCommonNormalRootPointTransformationF(entity_Vector, entity_MainPoint);
         }
         /// <summary>
         /// A work axis marker has its z axis along the line direction and its origin at the line
@@ -740,8 +731,7 @@ namespace INMotion2010Project
         {
             Point entity_MainPoint = line.RootPoint;
             Vector entity_Vector = line.Direction.AsVector();
-            Matrix entityTransformationf = GetCommonNormalRootPointTransformationF(entity_Vector, entity_MainPoint);
-            return entityTransformationf;
+            return GetCommonNormalRootPointTransformationF(entity_Vector, entity_MainPoint);
         }
         /// <summary>
         /// The work point becomes the translation of the occurrence transform. The marker therefore
@@ -814,13 +804,13 @@ namespace INMotion2010Project
         /// </summary>
         private void AddRevoluteJoint()
         {
-            INMotion2010.CSMRevoluteJoint aRevoluteJoint = (CSMRevoluteJoint)aAssembly.AddRevoluteJoint();
+            INMotion2010.CSMRevoluteJoint aRevoluteJoint = aAssembly.AddRevoluteJoint();
             aRevoluteJoint.Name = this.m_browserNode.BrowserNodeDefinition.Label;
             aRevoluteJoint.MarkerI = aJointMarker1.FullName();
             aRevoluteJoint.MarkerJ = aJointMarker2.FullName();
             // Motion and force elements added below assume the joint already exists with both
             // markers assigned.
-            m_CADSMJointObject = aRevoluteJoint; // If we have Marker 1 and 2, it will be ok to add Offset;
+            m_CADSMJointObject = aRevoluteJoint;
             if (m_rotationClass != null)
             {
                 AddRotationToJoint(aRevoluteJoint);
@@ -846,11 +836,11 @@ namespace INMotion2010Project
         {
             // A cylindrical joint allows both rotation and sliding. It therefore accepts
             // rotational and translational drivers and loads.
-            INMotion2010.CSMCylindricalJoint aCylindricalJoint = (CSMCylindricalJoint)aAssembly.AddCylindricalJoint();
+            INMotion2010.CSMCylindricalJoint aCylindricalJoint = aAssembly.AddCylindricalJoint();
             aCylindricalJoint.Name = this.m_browserNode.BrowserNodeDefinition.Label;
             aCylindricalJoint.MarkerI = aJointMarker1.FullName();
             aCylindricalJoint.MarkerJ = aJointMarker2.FullName();
-            m_CADSMJointObject = aCylindricalJoint; // If we have Marker 1 and 2, it will be ok to add Offset;
+            m_CADSMJointObject = aCylindricalJoint;
             if (m_rotationClass != null)
             {
                 AddRotationToJoint(aCylindricalJoint);
@@ -894,7 +884,7 @@ namespace INMotion2010Project
         /// </summary>
         private void AddPlanarJoint()
         {
-            INMotion2010.CSMPlanarJoint aPlanarJoint = (CSMPlanarJoint)aAssembly.AddPlanarJoint();
+            INMotion2010.CSMPlanarJoint aPlanarJoint = aAssembly.AddPlanarJoint();
             aPlanarJoint.Name = this.m_browserNode.BrowserNodeDefinition.Label;
             double aOffset = GetDistanceZForConstraintMarkers();
             if (aOffset != 0.0)
@@ -903,19 +893,19 @@ namespace INMotion2010Project
             }
             aPlanarJoint.MarkerI = aJointMarker1.FullName();
             aPlanarJoint.MarkerJ = aJointMarker2.FullName();
-            m_CADSMJointObject = aPlanarJoint; // If we have Marker 1 and 2, it will be ok to add Offset;
+            m_CADSMJointObject = aPlanarJoint;
         }
         private void AddSphericalJoint()
         {
-            INMotion2010.CSMSphericalJoint aSphericalJoint = (CSMSphericalJoint)aAssembly.AddSphericalJoint();
+            INMotion2010.CSMSphericalJoint aSphericalJoint = aAssembly.AddSphericalJoint();
             aSphericalJoint.Name = this.m_browserNode.BrowserNodeDefinition.Label;
             aSphericalJoint.MarkerI = aJointMarker1.FullName();
             aSphericalJoint.MarkerJ = aJointMarker2.FullName();
-            m_CADSMJointObject = aSphericalJoint; // If we have Marker 1 and 2, it will be ok to add Offset;
+            m_CADSMJointObject = aSphericalJoint;
         }
         private void AddPointInLineJoint()
         {
-            INMotion2010.CSMPointInLineJoint aPointInLineJoint = (CSMPointInLineJoint)aAssembly.AddPointInLineJoint();
+            INMotion2010.CSMPointInLineJoint aPointInLineJoint = aAssembly.AddPointInLineJoint();
             aPointInLineJoint.Name = this.m_browserNode.BrowserNodeDefinition.Label;
             // For point-on-line constraints, the point-like entity (work point or sphere centre)
             // must be marker J and the line must be marker I. The markers swap when entity one is
@@ -930,11 +920,11 @@ namespace INMotion2010Project
                 aPointInLineJoint.MarkerI = aJointMarker1.FullName();
                 aPointInLineJoint.MarkerJ = aJointMarker2.FullName();
             }
-            m_CADSMJointObject = aPointInLineJoint; // If we have Marker 1 and 2, it will be ok to add Offset;
+            m_CADSMJointObject = aPointInLineJoint;
         }
         private void AddPointInPlaneJoint()
         {
-            INMotion2010.CSMPointInPlaneJoint aPointInPlaneJoint = (CSMPointInPlaneJoint)aAssembly.AddPointInPlaneJoint();
+            INMotion2010.CSMPointInPlaneJoint aPointInPlaneJoint = aAssembly.AddPointInPlaneJoint();
             aPointInPlaneJoint.Name = this.m_browserNode.BrowserNodeDefinition.Label;
             // Same rule as point-in-line: the point-like entity always ends up as marker J.
             if (m_jointIdentifier1 == "Workpoint" || m_jointIdentifier1 == "Sph")
@@ -947,11 +937,11 @@ namespace INMotion2010Project
                 aPointInPlaneJoint.MarkerI = aJointMarker1.FullName();
                 aPointInPlaneJoint.MarkerJ = aJointMarker2.FullName();
             }
-            m_CADSMJointObject = aPointInPlaneJoint; // If we have Marker 1 and 2, it will be ok to add Offset;
+            m_CADSMJointObject = aPointInPlaneJoint;
         }
         private void AddLineInPlaneJoint()
         {
-            INMotion2010.CSMLineInPlaneJoint aLineInPlaneJoint = (CSMLineInPlaneJoint)aAssembly.AddLineInPlaneJoint();
+            INMotion2010.CSMLineInPlaneJoint aLineInPlaneJoint = aAssembly.AddLineInPlaneJoint();
             aLineInPlaneJoint.Name = this.m_browserNode.BrowserNodeDefinition.Label;
             // For line-in-plane constraints, the line-like entity (axis, linear edge, cylinder or
             // cone) must be marker J. The markers swap when entity one is that line.
@@ -965,17 +955,17 @@ namespace INMotion2010Project
                 aLineInPlaneJoint.MarkerI = aJointMarker1.FullName();
                 aLineInPlaneJoint.MarkerJ = aJointMarker2.FullName();
             }
-            m_CADSMJointObject = aLineInPlaneJoint; // If we have Marker 1 and 2, it will be ok to add Offset;
+            m_CADSMJointObject = aLineInPlaneJoint;
         }
         private void AddAngleJoint()
         {
-            INMotion2010.CSMAngleJoint aAngleJoint = (CSMAngleJoint)aAssembly.AddAngleJoint();
+            INMotion2010.CSMAngleJoint aAngleJoint = aAssembly.AddAngleJoint();
             aAngleJoint.Name = this.m_browserNode.BrowserNodeDefinition.Label;
             aAngleJoint.MarkerI = aJointMarker1.FullName();
             aAngleJoint.MarkerJ = aJointMarker2.FullName();
             // The constraint's offset value is used unchanged as the joint angle.
             aAngleJoint.Angle = m_offsetValue;
-            m_CADSMJointObject = aAngleJoint; // If we have Marker 1 and 2, it will be ok to add Offset;
+            m_CADSMJointObject = aAngleJoint;
         }
         /// <summary>
         /// The rotation is given as a text expression in time. The current X angle between the
@@ -990,7 +980,7 @@ namespace INMotion2010Project
             if (m_rotationClass.OscillationBool == false)
             {
                 double aRotation = m_rotationClass.GetConstantRotationRadiansPerSec();
-                aRotationI = (CSMRotationalMotion)aJoint.AddRotation();
+                aRotationI = aJoint.AddRotation();
                 // GetValidString turns each number into text for the expression.
                 aRotationI.Rotation = InventorButton.GetValidString(aRotation) + "*time +" + InventorButton.GetValidString(aAngleX);
             }
@@ -999,7 +989,7 @@ namespace INMotion2010Project
                 double aFrequency = m_rotationClass.Frequency;
                 double aAmplitude = m_rotationClass.GetAmplitudeRadians();
                 double aPhasePhi = m_rotationClass.GetOffsetRadians();
-                aRotationI = (CSMRotationalMotion)aJoint.AddRotation();
+                aRotationI = aJoint.AddRotation();
                 aRotationI.Rotation = InventorButton.GetValidString(aAmplitude) + "*sin(2*pi*" + InventorButton.GetValidString(aFrequency) + "*time-" + InventorButton.GetValidString(aPhasePhi) + ") +" + InventorButton.GetValidString(aAngleX);
             }
             aRotationalMotion = aRotationI;
@@ -1063,8 +1053,7 @@ namespace INMotion2010Project
             Matrix tp2 = GetEntityTransformationFFromIdentifier(m_jointIdentifier2, 2);
             Vector vectorZ1 = GetVectorForTransformationF(tp1, 2);//tp1 z Vector
             Vector vectorZ2 = GetVectorForTransformationF(tp2, 2);
-            double vectorZToZAngle = vectorZ1.AngleTo(vectorZ2);
-            return vectorZToZAngle;
+            return vectorZ1.AngleTo(vectorZ2);
         }
 
         /// <summary>
@@ -1077,7 +1066,7 @@ namespace INMotion2010Project
             if (m_rotationClass.OscillationBool == false)
             {
                 double aRotation = m_rotationClass.GetConstantRotationRadiansPerSec();
-                aRotationI = (CSMRotationalMotion)aJoint.AddRotation();
+                aRotationI = aJoint.AddRotation();
                 aRotationI.Rotation = InventorButton.GetValidString(aRotation) + "*time +" + InventorButton.GetValidString(aAngleX);
             }
             else//Oscillatory
@@ -1085,7 +1074,7 @@ namespace INMotion2010Project
                 double aFrequency = m_rotationClass.Frequency;
                 double aAmplitude = m_rotationClass.GetAmplitudeRadians();
                 double aPhasePhi = m_rotationClass.GetOffsetRadians();
-                aRotationI = (CSMRotationalMotion)aJoint.AddRotation();
+                aRotationI = aJoint.AddRotation();
                 aRotationI.Rotation = InventorButton.GetValidString(aAmplitude) + "*sin(2*pi*" + InventorButton.GetValidString(aFrequency) + "*time-" + InventorButton.GetValidString(aPhasePhi) + ") +" + InventorButton.GetValidString(aAngleX);
             }
             aRotationalMotion = aRotationI;
@@ -1101,16 +1090,15 @@ namespace INMotion2010Project
             if (m_translationClass.OscillationBool == false)
             {
                 double aVelocity = m_translationClass.GetVelocityInSI();
-                aTranslationI = (CSMTranslationalMotion)aJoint.AddTranslation();
-                string aTranslation = InventorButton.GetValidString(aVelocity) + "*time +" + InventorButton.GetValidString(aOffsetZ);
-                aTranslationI.Translation = aTranslation;
+                aTranslationI = aJoint.AddTranslation();
+                aTranslationI.Translation = InventorButton.GetValidString(aVelocity) + "*time +" + InventorButton.GetValidString(aOffsetZ);
             }
             else//Oscillatory
             {
                 double aFrequency = m_translationClass.Frequency;
                 double aAmplitude = m_translationClass.GetAmplitudeInSI();
                 double aPhasePhi = m_translationClass.GetOffsetRadians();
-                aTranslationI = (CSMTranslationalMotion)aJoint.AddTranslation();
+                aTranslationI = aJoint.AddTranslation();
                 aTranslationI.Translation = InventorButton.GetValidString(aAmplitude) + "*sin(2*pi*" + InventorButton.GetValidString(aFrequency) + "*time-" + InventorButton.GetValidString(aPhasePhi) + ") +" + InventorButton.GetValidString(aOffsetZ);
             }
             aTranslationalMotion = aTranslationI;
@@ -1124,7 +1112,7 @@ namespace INMotion2010Project
             INMotion2010.CSMMarker aMarkerI = GetJointMarkerCommon(m_jointIdentifier1, 1, m_occurrenceClass1, "ForceI");
             INMotion2010.CSMMarker aMarkerJ = GetJointMarkerCommon(m_jointIdentifier2, 2, m_occurrenceClass2, "ForceJ");
 
-            INMotion2010.CSMForceTorqueGeneral aForceTorqueGeneral = (CSMForceTorqueGeneral)aAssembly.AddForceTorqueGeneral();
+            INMotion2010.CSMForceTorqueGeneral aForceTorqueGeneral = aAssembly.AddForceTorqueGeneral();
             aForceTorqueGeneral.MarkerI = aMarkerI.FullName();
             aForceTorqueGeneral.MarkerJ = aMarkerJ.FullName();
             aForceTorqueGeneral.Name = m_constraint.Name + " (Force)";  // name the force/torque element anything you want 
@@ -1140,7 +1128,7 @@ namespace INMotion2010Project
             INMotion2010.CSMMarker aMarkerI = GetJointMarkerCommon(m_jointIdentifier1, 1, m_occurrenceClass1, "TorqueI");
             INMotion2010.CSMMarker aMarkerJ = GetJointMarkerCommon(m_jointIdentifier2, 2, m_occurrenceClass2, "TorqueJ");
 
-            INMotion2010.CSMForceTorqueGeneral aForceTorqueGeneral = (CSMForceTorqueGeneral)aAssembly.AddForceTorqueGeneral();
+            INMotion2010.CSMForceTorqueGeneral aForceTorqueGeneral = aAssembly.AddForceTorqueGeneral();
             aForceTorqueGeneral.MarkerI = aMarkerI.FullName();
             aForceTorqueGeneral.MarkerJ = aMarkerJ.FullName();
             aForceTorqueGeneral.Name = m_constraint.Name + " (Torque)";  // name the force/torque element anything you want 
@@ -1153,7 +1141,7 @@ namespace INMotion2010Project
             INMotion2010.CSMMarker aMarkerI = GetJointMarkerCommon(m_jointIdentifier1, 1, m_occurrenceClass1, "LinearSpringI");
             INMotion2010.CSMMarker aMarkerJ = GetJointMarkerCommon(m_jointIdentifier2, 2, m_occurrenceClass2, "LinearSpringJ");
 
-            INMotion2010.CSMForceTorqueGeneral aForceTorqueGeneral = (CSMForceTorqueGeneral)aAssembly.AddForceTorqueGeneral();
+            INMotion2010.CSMForceTorqueGeneral aForceTorqueGeneral = aAssembly.AddForceTorqueGeneral();
             aForceTorqueGeneral.MarkerI = aMarkerI.FullName();
             aForceTorqueGeneral.MarkerJ = aMarkerJ.FullName();
             aForceTorqueGeneral.Name = m_constraint.Name + " (LinearSpring)";  // name the force/torque element anything you want 
@@ -1166,7 +1154,7 @@ namespace INMotion2010Project
             INMotion2010.CSMMarker aMarkerI = GetJointMarkerCommon(m_jointIdentifier1, 1, m_occurrenceClass1, "RotarySpringI");
             INMotion2010.CSMMarker aMarkerJ = GetJointMarkerCommon(m_jointIdentifier2, 2, m_occurrenceClass2, "RotarySpringJ");
 
-            INMotion2010.CSMForceTorqueGeneral aForceTorqueGeneral = (CSMForceTorqueGeneral)aAssembly.AddForceTorqueGeneral();
+            INMotion2010.CSMForceTorqueGeneral aForceTorqueGeneral = aAssembly.AddForceTorqueGeneral();
             aForceTorqueGeneral.MarkerI = aMarkerI.FullName();
             aForceTorqueGeneral.MarkerJ = aMarkerJ.FullName();
             aForceTorqueGeneral.Name = m_constraint.Name + " (RotarySpring)";  // name the force/torque element anything you want 
@@ -1179,7 +1167,7 @@ namespace INMotion2010Project
             INMotion2010.CSMMarker aMarkerI = GetJointMarkerCommon(m_jointIdentifier1, 1, m_occurrenceClass1, "LinearDamperI");
             INMotion2010.CSMMarker aMarkerJ = GetJointMarkerCommon(m_jointIdentifier2, 2, m_occurrenceClass2, "LinearDamperJ");
 
-            INMotion2010.CSMForceTorqueGeneral aForceTorqueGeneral = (CSMForceTorqueGeneral)aAssembly.AddForceTorqueGeneral();
+            INMotion2010.CSMForceTorqueGeneral aForceTorqueGeneral = aAssembly.AddForceTorqueGeneral();
             aForceTorqueGeneral.MarkerI = aMarkerI.FullName();
             aForceTorqueGeneral.MarkerJ = aMarkerJ.FullName();
             aForceTorqueGeneral.Name = m_constraint.Name + " (LinearDamper)";  // name the force/torque element anything you want 
@@ -1192,7 +1180,7 @@ namespace INMotion2010Project
             INMotion2010.CSMMarker aMarkerI = GetJointMarkerCommon(m_jointIdentifier1, 1, m_occurrenceClass1, "RotaryDamperI");
             INMotion2010.CSMMarker aMarkerJ = GetJointMarkerCommon(m_jointIdentifier2, 2, m_occurrenceClass2, "RotaryDamperJ");
 
-            INMotion2010.CSMForceTorqueGeneral aForceTorqueGeneral = (CSMForceTorqueGeneral)aAssembly.AddForceTorqueGeneral();
+            INMotion2010.CSMForceTorqueGeneral aForceTorqueGeneral = aAssembly.AddForceTorqueGeneral();
             aForceTorqueGeneral.MarkerI = aMarkerI.FullName();
             aForceTorqueGeneral.MarkerJ = aMarkerJ.FullName();
             aForceTorqueGeneral.Name = m_constraint.Name + " (RotaryDamper)";  // name the force/torque element anything you want 
@@ -1208,10 +1196,10 @@ namespace INMotion2010Project
             INMotion2010.CSMMarker aMarkerI = GetJointMarkerCommon(m_jointIdentifier1, 1, m_occurrenceClass1, "AllowZRotationI");
             INMotion2010.CSMMarker aMarkerJ = GetJointMarkerCommon(m_jointIdentifier2, 2, m_occurrenceClass2, "AllowZRotationJ");
 
-            INMotion2010.CSMAllowZRotation aAllowZRotation = (CSMAllowZRotation)aJoint.AllowZRotation();
+            INMotion2010.CSMAllowZRotation aAllowZRotation = aJoint.AllowZRotation();
             aAllowZRotation.MarkerI = aMarkerI.FullName();
             aAllowZRotation.MarkerJ = aMarkerJ.FullName();
-            aAllowZRotation.Name = m_constraint.Name + " (AllowZRotation)";  // name the force/torque element anything you want 
+            aAllowZRotation.Name = m_constraint.Name + " (AllowZRotation)";
         }
 
         private void AddAllowZRotationJoint(INMotion2010.CSMCylindricalJoint aJoint)
@@ -1219,22 +1207,21 @@ namespace INMotion2010Project
             INMotion2010.CSMMarker aMarkerI = GetJointMarkerCommon(m_jointIdentifier1, 1, m_occurrenceClass1, "AllowZRotationI");
             INMotion2010.CSMMarker aMarkerJ = GetJointMarkerCommon(m_jointIdentifier2, 2, m_occurrenceClass2, "AllowZRotationJ");
 
-            INMotion2010.CSMAllowZRotation aAllowZRotation = (CSMAllowZRotation)aJoint.AllowZRotation();
+            INMotion2010.CSMAllowZRotation aAllowZRotation = aJoint.AllowZRotation();
             aAllowZRotation.MarkerI = aMarkerI.FullName();
             aAllowZRotation.MarkerJ = aMarkerJ.FullName();
-            aAllowZRotation.Name = m_constraint.Name + " (AllowZRotation)";  // name the force/torque element anything you want 
+            aAllowZRotation.Name = m_constraint.Name + " (AllowZRotation)";
         }
-        #region Using local part transformation.
+        #region Z distance between the markers
         /// <summary>
         /// Difference of the global z translations only, converted from centimetres to metres.
         /// Example: 12 cm − 2 cm gives 0.1.
         /// </summary>
-        public double GetDistanceZForConstraintMarkers00()
+        public double GetGlobalDistanceZForConstraintMarkers()
         {
             Matrix tp1 = GetEntityTransformationFFromIdentifier(m_jointIdentifier1, 1);
             Matrix tp2 = GetEntityTransformationFFromIdentifier(m_jointIdentifier2, 2);
-            double tz = (tp1.Translation.Z - tp2.Translation.Z) * 0.01;
-            return tz;
+            return (tp1.Translation.Z - tp2.Translation.Z) * 0.01;
         }
         /// <summary>
         /// Expresses marker two in marker one's frame, as inverse(tp1) · tp2, and returns the z
@@ -1248,8 +1235,7 @@ namespace INMotion2010Project
             // tp1 is a fresh matrix.
             tp1.Invert();
             tp1.PostMultiplyBy(tp2);
-            double tz = tp1.Translation.Z * 0.01;
-            return tz;
+            return tp1.Translation.Z * 0.01;
         }
         #endregion
 
@@ -1283,15 +1269,15 @@ namespace INMotion2010Project
             constraintMarkerTransformationf.set_Cell(3, 4, mz);
             // The marker belongs to the moving part, so its frame must already be in that part's
             // local coordinates.
-            INMotion2010.CSMMarker aMarker = (CSMMarker)part.AddMarker();
+            INMotion2010.CSMMarker aMarker = part.AddMarker();
             // Marker names combine the browser label with the role, for example "…:MarkerI". They
             // need to differ per role because several markers sit on one entity.
             aMarker.Name = this.m_browserNode.BrowserNodeDefinition.Label + ":" + _label;
-            double[] MATrix = new double[16];
+            double[] matrixData = new double[16];
             // The 16 values are the full 4×4 frame in Inventor's cell order, with the translation
             // already in metres.
-            constraintMarkerTransformationf.GetMatrixData(ref MATrix);//constraint Tranformation ground wrt Absolute
-            aMarker.MFf = MATrix;
+            constraintMarkerTransformationf.GetMatrixData(ref matrixData);
+            aMarker.MFf = matrixData;
             return aMarker;
 
         }
@@ -1308,11 +1294,11 @@ namespace INMotion2010Project
             _entityTransformationF.set_Cell(1, 4, mx);
             _entityTransformationF.set_Cell(2, 4, my);
             _entityTransformationF.set_Cell(3, 4, mz);
-            INMotion2010.CSMMarker aMarker = (CSMMarker)aAssembly.AddMarker();
+            INMotion2010.CSMMarker aMarker = aAssembly.AddMarker();
             aMarker.Name = this.m_browserNode.BrowserNodeDefinition.Label + ":" +_label;
-            double[] MATrix = new double[16];
-            _entityTransformationF.GetMatrixData(ref MATrix);//constraint Tranformation ground wrt Absolute
-            aMarker.MFf = MATrix;
+            double[] matrixData = new double[16];
+            _entityTransformationF.GetMatrixData(ref matrixData);//constraint Tranformation ground wrt Absolute
+            aMarker.MFf = matrixData;
             return aMarker;
         }
 
@@ -1359,11 +1345,11 @@ namespace INMotion2010Project
             Vector pointFirst = m_OTG.CreateVector(vPointFirstx, vPointFirsty, vPointFirstz);
             pointFirst.Normalize();
 
-            Vector entity_x = entity_z.CrossProduct(pointFirst);
-            entity_x.Normalize();
+            Vector entity_y = entity_z.CrossProduct(pointFirst);
+            entity_y.Normalize();
 
             Matrix entityTransformationf = m_OTG.CreateMatrix();
-            entityTransformationf.SetCoordinateSystem(entity_MainPoint, pointFirst, entity_x, entity_z);
+            entityTransformationf.SetCoordinateSystem(entity_MainPoint, pointFirst, entity_y, entity_z);
             return entityTransformationf;
         }
 
@@ -1373,10 +1359,7 @@ namespace INMotion2010Project
         /// </summary>
         private Matrix GetCommonNormalRootPointTransformationF(Vector vectorZ, Point entity_MainPoint)
         {
-            double vectorZx = vectorZ.X;
-            double vectorZy = vectorZ.Y;
-            double vectorZz = vectorZ.Z;
-            Vector orthogonalVector = GetOrthogonalVector(vectorZx, vectorZy, vectorZz);
+            Vector orthogonalVector = GetOrthogonalVector(vectorZ.X, vectorZ.Y, vectorZ.Z);
             Vector vectorY = vectorZ.CrossProduct(orthogonalVector);
             vectorY.Normalize();
             Vector vectorX = vectorY.CrossProduct(vectorZ);
@@ -1458,29 +1441,26 @@ namespace INMotion2010Project
         /// </summary>
         private double ConvertDegreeToRadians(string _degree)
         {
-            double radians = Convert.ToDouble(_degree) * (Math.PI / 180);
-            return radians;
+            return Convert.ToDouble(_degree) * (Math.PI / 180);
         }
 
         private double ConvertRadiansToDegrees(double _radians)
         {
-            double degrees = _radians * (180 / m_PI);
-            return degrees;
+            return _radians * (180 / m_PI);
         }
 
         /// <summary>
         /// Copies all 16 cells, using 1-based indices. Later in-place edits to the copy then leave
         /// the input unchanged.
         /// </summary>
-        private Matrix ShallowCopyTransformation(Matrix _input)
+        private Matrix CopyTransformation(Matrix _input)
         {
             Matrix tempMatrix = m_OTG.CreateMatrix();
             for (int i = 1; i < 5; i++)
             {
                 for (int j = 1; j < 5; j++)
                 {
-                    double cellValue = _input.get_Cell(i, j);
-                    tempMatrix.set_Cell(i, j, cellValue);
+                    tempMatrix.set_Cell(i, j, _input.get_Cell(i, j));
                 }
             }
             return tempMatrix;
@@ -1496,13 +1476,11 @@ namespace INMotion2010Project
         /// </summary>
         public GraphPlotDetailsClass GetGraphPlotDetailsClass()
         {
-            GraphPlotDetailsClass graphPlotDetailsClass = null;
             if (m_graphPlotDetailsClass == null)
             {
                 m_graphPlotDetailsClass = new GraphPlotDetailsClass(this, "Constraint");
             }
-            graphPlotDetailsClass = m_graphPlotDetailsClass;
-            return graphPlotDetailsClass;
+            return m_graphPlotDetailsClass;
         }
 
     }

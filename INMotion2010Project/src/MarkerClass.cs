@@ -11,7 +11,7 @@ namespace INMotion2010Project
     public class MarkerClass
     {
         #region Class Fields
-        //Index Number corresponding to the ComponentOccurrence.
+        //Index of this marker (also its graphics node id and coordinate-set base).
         private int                                 m_index;
         //Session Class object reference.
         private MotionSessionClass                  m_motionSessionClass;
@@ -32,11 +32,11 @@ namespace INMotion2010Project
         private Inventor.BrowserNode                m_browserNode;
         //True if Default Marker, False otherwise.
         private bool                                m_isDefaultMarker;
-        //Graphics Data Sets for each of the 3 Markers.
+        //Graphics Coordinate Sets for each of the 3 marker axes.
         private Inventor.GraphicsCoordinateSet      m_graphicsCoordinateSetX, m_graphicsCoordinateSetY, m_graphicsCoordinateSetZ;
         //Graphics Node for the Marker.
         private Inventor.GraphicsNode               m_graphicsNode;
-        //LineStripGraphics Objects for each of the 3 Markers.
+        //LineStripGraphics Objects for each of the 3 marker axes.
         private Inventor.LineStripGraphics          m_lineStripGraphicsX, m_lineStripGraphicsY, m_lineStripGraphicsZ;
         //Reference to CSMMarker to access Marker values within a standard function.
         private INMotion2010.CSMMarker          m_cadsmMarker;
@@ -49,7 +49,7 @@ namespace INMotion2010Project
 
         #region Class Properties
         /// <summary>
-        /// Get the ComponentOccurrence Index Number.
+        /// Index of this marker (also its graphics node id and coordinate-set base).
         /// </summary>
         public int Index
         {
@@ -111,7 +111,7 @@ namespace INMotion2010Project
         /// <summary>
         /// Class Constructor 
         /// </summary>
-        /// <param name="_index">Integer value indicating the index_number of the component.</param>
+        /// <param name="_index">Index of this marker (also its graphics node id and coordinate-set base).</param>
         /// <param name="_occurrence">Component Occurrence object reference.</param>
         /// <param name="_browserNode">Browser Node object reference.</param>
         /// <param name="_isDefaultMarker">Boolean indicating whether the marker is a User Marker or Default Marker.</param>
@@ -204,17 +204,17 @@ namespace INMotion2010Project
         /// </summary>
         private void DrawMarkers()
         {
-            Inventor.Point m_point;
-            Inventor.Vector m_vectorX, m_vectorY, m_vectorZ;
+            Inventor.Point origin;
+            Inventor.Vector axisX, axisY, axisZ;
 
             //Extract Coordinate System from Transformation Matrix
-            m_transformationMatrixf.GetCoordinateSystem(out m_point, out m_vectorX, out m_vectorY, out m_vectorZ);
+            m_transformationMatrixf.GetCoordinateSystem(out origin, out axisX, out axisY, out axisZ);
             // The axes are normalised before scaling so every line is exactly MarkerLength long
             // whatever scale the matrix carries; a matrix scaled by 2 would otherwise draw lines
             // twice as long.
-            m_vectorX.Normalize();
-            m_vectorY.Normalize();
-            m_vectorZ.Normalize();
+            axisX.Normalize();
+            axisY.Normalize();
+            axisZ.Normalize();
             
             //Get Width of the Lines
             int markerThickness = m_motionSessionClass.MarkerThickness;
@@ -222,40 +222,40 @@ namespace INMotion2010Project
             m_lineStripGraphicsY.LineWeight = markerThickness;
             m_lineStripGraphicsZ.LineWeight = markerThickness;
             
-            double myScale = m_motionSessionClass.MarkerLength;
-            m_vectorX.ScaleBy(myScale);
-            m_vectorY.ScaleBy(myScale);
-            m_vectorZ.ScaleBy(myScale);
+            double markerLength = m_motionSessionClass.MarkerLength;
+            axisX.ScaleBy(markerLength);
+            axisY.ScaleBy(markerLength);
+            axisZ.ScaleBy(markerLength);
 
             //Converting Tangents to Points
-            Inventor.Vector point2X = m_OTG.CreateVector(m_point.X, m_point.Y, m_point.Z);
-            Inventor.Vector point2Y = m_OTG.CreateVector(m_point.X, m_point.Y, m_point.Z);
-            Inventor.Vector point2Z = m_OTG.CreateVector(m_point.X, m_point.Y, m_point.Z);
+            Inventor.Vector endVectorX = m_OTG.CreateVector(origin.X, origin.Y, origin.Z);
+            Inventor.Vector endVectorY = m_OTG.CreateVector(origin.X, origin.Y, origin.Z);
+            Inventor.Vector endVectorZ = m_OTG.CreateVector(origin.X, origin.Y, origin.Z);
 
-            point2X.AddVector(m_vectorX);
-            point2Y.AddVector(m_vectorY);
-            point2Z.AddVector(m_vectorZ);
+            endVectorX.AddVector(axisX);
+            endVectorY.AddVector(axisY);
+            endVectorZ.AddVector(axisZ);
 
-            Inventor.Point m_point2X = m_OTG.CreatePoint(point2X.X, point2X.Y, point2X.Z);
-            Inventor.Point m_point2Y = m_OTG.CreatePoint(point2Y.X, point2Y.Y, point2Y.Z);
-            Inventor.Point m_point2Z = m_OTG.CreatePoint(point2Z.X, point2Z.Y, point2Z.Z);
+            Inventor.Point endPointX = m_OTG.CreatePoint(endVectorX.X, endVectorX.Y, endVectorX.Z);
+            Inventor.Point endPointY = m_OTG.CreatePoint(endVectorY.X, endVectorY.Y, endVectorY.Z);
+            Inventor.Point endPointZ = m_OTG.CreatePoint(endVectorZ.X, endVectorZ.Y, endVectorZ.Z);
 
             // Point 1 is always the origin and point 2 the axis end, so each strip is a single two
             // point segment.
-            m_graphicsCoordinateSetX.Add(1, m_point);
-            m_graphicsCoordinateSetX.Add(2, m_point2X);
+            m_graphicsCoordinateSetX.Add(1, origin);
+            m_graphicsCoordinateSetX.Add(2, endPointX);
 
             // The coordinate set is assigned after it is filled so the strip is bound to both
             // points.
             m_lineStripGraphicsX.CoordinateSet = m_graphicsCoordinateSetX;
 
-            m_graphicsCoordinateSetY.Add(1, m_point);
-            m_graphicsCoordinateSetY.Add(2, m_point2Y);
+            m_graphicsCoordinateSetY.Add(1, origin);
+            m_graphicsCoordinateSetY.Add(2, endPointY);
 
             m_lineStripGraphicsY.CoordinateSet = m_graphicsCoordinateSetY;
 
-            m_graphicsCoordinateSetZ.Add(1, m_point);
-            m_graphicsCoordinateSetZ.Add(2, m_point2Z);
+            m_graphicsCoordinateSetZ.Add(1, origin);
+            m_graphicsCoordinateSetZ.Add(2, endPointZ);
 
             m_lineStripGraphicsZ.CoordinateSet = m_graphicsCoordinateSetZ;
 
@@ -324,15 +324,12 @@ namespace INMotion2010Project
         /// </summary>
         public GraphPlotDetailsClass GetGraphPlotDetailsClass()
         {
-            GraphPlotDetailsClass m_referenceGraphPlotDetailsClass = null;
             //If the reference object doesn't exist then create one and assign reference
             if (m_graphPlotDetailsClass == null)
             {
                 m_graphPlotDetailsClass = new GraphPlotDetailsClass(this);
             }
-            //Assign Object Reference
-            m_referenceGraphPlotDetailsClass = m_graphPlotDetailsClass;
-            return m_referenceGraphPlotDetailsClass;
+            return m_graphPlotDetailsClass;
         }
         #endregion
     }

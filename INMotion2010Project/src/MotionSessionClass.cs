@@ -696,21 +696,21 @@ namespace INMotion2010Project
             for (int i = 1; i <= attributeSet.Count; i++)
             {
                 string[] fields = Convert.ToString(attributeSet[i].Value, CultureInfo.InvariantCulture).Split('|');
-                double[] v = fields.Skip(2).Select(f => double.Parse(f, CultureInfo.InvariantCulture)).ToArray();
-                ConstraintClass c = m_constraintClassList.Find(x => x.ConstraintName == fields[1]);
+                double[] values = fields.Skip(2).Select(f => double.Parse(f, CultureInfo.InvariantCulture)).ToArray();
+                ConstraintClass constraintClass = m_constraintClassList.Find(x => x.ConstraintName == fields[1]);
                 MarkerClass markerClass = GetAllMarkerClasses().Find(m => m.BrowserNode.BrowserNodeDefinition.Label == fields[1]);
                 if (fields[0] == "Settings")
                 {
-                    m_simulationSettings.TimeStart = v[0];
-                    m_simulationSettings.TimeEnd = v[1];
-                    m_simulationSettings.FrameInterval = v[2];
-                    m_simulationSettings.ErrorTolerance = v[3];
-                    m_gravityX = v[4];
-                    m_gravityY = v[5];
-                    m_gravityZ = v[6];
-                    m_markerLength = v[7];
-                    m_markerThickness = (int)v[8];
-                    m_playbackSpeed = (int)v[9];
+                    m_simulationSettings.TimeStart = values[0];
+                    m_simulationSettings.TimeEnd = values[1];
+                    m_simulationSettings.FrameInterval = values[2];
+                    m_simulationSettings.ErrorTolerance = values[3];
+                    m_gravityX = values[4];
+                    m_gravityY = values[5];
+                    m_gravityZ = values[6];
+                    m_markerLength = values[7];
+                    m_markerThickness = (int)values[8];
+                    m_playbackSpeed = (int)values[9];
                 }
                 else if (markerClass != null && fields[0] == "Marker")
                 {
@@ -720,77 +720,77 @@ namespace INMotion2010Project
                 else if (markerClass != null && fields[0] == "Trace")
                 {
                     markerClass.TraceObjectClass = new TraceObjectClass(markerClass);
-                    markerClass.TraceObjectClass.TraceColor = System.Drawing.Color.FromArgb((int)v[0], (int)v[1], (int)v[2]);
-                    markerClass.TraceObjectClass.TrailDurationIndex = (int)v[3];
+                    markerClass.TraceObjectClass.TraceColor = System.Drawing.Color.FromArgb((int)values[0], (int)values[1], (int)values[2]);
+                    markerClass.TraceObjectClass.TrailDurationIndex = (int)values[3];
                 }
-                else if (c != null)
+                else if (constraintClass != null)
                 {
-                    LoadJointRecord(c, fields[0], v);
+                    LoadJointRecord(constraintClass, fields[0], values);
                 }
             }
         }
 
-        private void LoadJointRecord(ConstraintClass c, string _kind, double[] v)
+        private void LoadJointRecord(ConstraintClass _constraintClass, string _kind, double[] _values)
         {
             switch (_kind)
             {
                 case "Rotation":
-                    c.RotationClass = new RotationClass(c);
-                    LoadMotion(c, c.RotationClass, v);
+                    _constraintClass.RotationClass = new RotationClass(_constraintClass);
+                    LoadMotion(_constraintClass, _constraintClass.RotationClass, _values);
                     break;
                 case "Translation":
-                    c.TranslationClass = new TranslationClass(c);
-                    LoadMotion(c, c.TranslationClass, v);
+                    _constraintClass.TranslationClass = new TranslationClass(_constraintClass);
+                    LoadMotion(_constraintClass, _constraintClass.TranslationClass, _values);
                     break;
                 case "Force":
-                    c.ForcePropertyClass = new ForcePropertyClass(c);
-                    LoadDynamicProperty(c, c.ForcePropertyClass, v);
+                    _constraintClass.ForcePropertyClass = new ForcePropertyClass(_constraintClass);
+                    LoadDynamicProperty(_constraintClass, _constraintClass.ForcePropertyClass, _values);
                     break;
                 case "Torque":
-                    c.TorquePropertyClass = new TorquePropertyClass(c);
-                    LoadDynamicProperty(c, c.TorquePropertyClass, v);
+                    _constraintClass.TorquePropertyClass = new TorquePropertyClass(_constraintClass);
+                    LoadDynamicProperty(_constraintClass, _constraintClass.TorquePropertyClass, _values);
                     break;
                 case "Linear Spring":
-                    c.LinearSpringPropertyClass = new LinearSpringPropertyClass(c);
-                    c.LinearSpringPropertyClass.FreeLength = v[2];
-                    LoadDynamicProperty(c, c.LinearSpringPropertyClass, v);
+                    _constraintClass.LinearSpringPropertyClass = new LinearSpringPropertyClass(_constraintClass);
+                    _constraintClass.LinearSpringPropertyClass.FreeLength = _values[2];
+                    LoadDynamicProperty(_constraintClass, _constraintClass.LinearSpringPropertyClass, _values);
                     break;
                 case "Linear Damper":
-                    c.LinearDamperPropertyClass = new LinearDamperPropertyClass(c);
-                    LoadDynamicProperty(c, c.LinearDamperPropertyClass, v);
+                    _constraintClass.LinearDamperPropertyClass = new LinearDamperPropertyClass(_constraintClass);
+                    LoadDynamicProperty(_constraintClass, _constraintClass.LinearDamperPropertyClass, _values);
                     break;
                 case "Rotary Spring":
-                    c.RotarySpringPropertyClass = new RotarySpringPropertyClass(c);
-                    c.RotarySpringPropertyClass.InitialAngle = v[2];
-                    LoadDynamicProperty(c, c.RotarySpringPropertyClass, v);
+                    _constraintClass.RotarySpringPropertyClass = new RotarySpringPropertyClass(_constraintClass);
+                    _constraintClass.RotarySpringPropertyClass.InitialAngle = _values[2];
+                    LoadDynamicProperty(_constraintClass, _constraintClass.RotarySpringPropertyClass, _values);
                     break;
                 case "Rotary Damper":
-                    c.RotaryDamperPropertyClass = new RotaryDamperPropertyClass(c);
-                    LoadDynamicProperty(c, c.RotaryDamperPropertyClass, v);
+                    _constraintClass.RotaryDamperPropertyClass = new RotaryDamperPropertyClass(_constraintClass);
+                    LoadDynamicProperty(_constraintClass, _constraintClass.RotaryDamperPropertyClass, _values);
                     break;
                 case "AllowZRotation":
-                    c.AllowZRotation = true;
+                    _constraintClass.AllowZRotation = true;
                     break;
             }
         }
 
-        private void LoadMotion(ConstraintClass _constraintClass, MotionClass _motionClass, double[] v)
+        private void LoadMotion(ConstraintClass _constraintClass, MotionClass _motionClass, double[] _values)
         {
-            _motionClass.ConstantValue = v[0];
-            _motionClass.ConstantValueIndex = (int)v[1];
-            _motionClass.OscillationBool = v[2] != 0;
-            _motionClass.Frequency = v[3];
-            _motionClass.Amplitude = v[4];
-            _motionClass.AmplitudeUnitIndex = (int)v[5];
-            _motionClass.Offset = v[6];
-            _motionClass.OffsetUnitIndex = (int)v[7];
+            _motionClass.ConstantValue = _values[0];
+            _motionClass.ConstantValueIndex = (int)_values[1];
+            _motionClass.OscillationBool = _values[2] != 0;
+            _motionClass.Frequency = _values[3];
+            _motionClass.Amplitude = _values[4];
+            _motionClass.AmplitudeUnitIndex = (int)_values[5];
+            _motionClass.Offset = _values[6];
+            _motionClass.OffsetUnitIndex = (int)_values[7];
             AddMotionBrowserNode(_constraintClass, _motionClass);
         }
 
-        private void LoadDynamicProperty(ConstraintClass _constraintClass, DynamicPropertyClass _dynamicPropertyClass, double[] v)
+        private void LoadDynamicProperty(ConstraintClass _constraintClass, DynamicPropertyClass _dynamicPropertyClass, double[] _values)
         {
-            _dynamicPropertyClass.Value = v[0];
-            _dynamicPropertyClass.ValueUnitIndex = (int)v[1];
+            _dynamicPropertyClass.Value = _values[0];
+            _dynamicPropertyClass.ValueUnitIndex = (int)_values[1];
             AddDynamicPropertyBrowserNode(_constraintClass, _dynamicPropertyClass);
         }
         #endregion

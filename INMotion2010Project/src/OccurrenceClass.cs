@@ -222,11 +222,10 @@ namespace INMotion2010Project
 
             //Add a Part
 
-            aPart = (CSMPart)aAssembly.AddPart();
+            aPart = aAssembly.AddPart();
             aPart.Name = m_occurrenceName;
 
-            Array PartMFf = new double[16];
-            PartMFf = GetPartMFf();
+            Array PartMFf = GetPartMFf();
             aPart.MFf = PartMFf;
 
 
@@ -234,7 +233,7 @@ namespace INMotion2010Project
 
             //Add Markers to the Part
             //Add the Part Origin Marker
-            m_aPartOriginMarker = (CSMMarker)aPart.AddMarker();
+            m_aPartOriginMarker = aPart.AddMarker();
             m_aPartOriginMarker.Name = "OriginMarker";
             // Identity transform, so the origin marker sits exactly on the part frame.
             double[] partOriginMarkerArray = new double[16]{ 1.0, 0.0, 0.0, 0.0, 
@@ -247,16 +246,16 @@ namespace INMotion2010Project
             //then Add a Marker to the Assembly to which the Part will be Jointed That will be Grounded
             if (m_grounded == true && m_level == 0)
             {
-                CSMMarker fixedMarker = (CSMMarker)aAssembly.AddMarker();
+                CSMMarker fixedMarker = aAssembly.AddMarker();
                 // The index suffix keeps marker and joint names unique across grounded parts.
                 fixedMarker.Name = "FixedMarker:" + m_index.ToString();
                 // The fixed marker takes the part's own placement, so the joint holds the part
                 // where it already is.
                 fixedMarker.MFf = PartMFf;
 
-                //A Joint with a prefix Fixed- is defined to fix the 
-                //Part's (MarkerName = OriginMarker) to the Assemblies Marker (MarkerName=FixedMarker-Level)
-                CSMFixedJoint aFixedJoint = (CSMFixedJoint)aAssembly.AddFixedJoint();
+                //A joint named FixedJoint:<index> fixes the part's OriginMarker to the assembly
+                //marker FixedMarker:<index>
+                CSMFixedJoint aFixedJoint = aAssembly.AddFixedJoint();
                 aFixedJoint.Name = "FixedJoint:" + m_index.ToString();
                 aFixedJoint.MarkerI = fixedMarker.FullName();
                 aFixedJoint.MarkerJ = m_aPartOriginMarker.FullName();
@@ -271,7 +270,7 @@ namespace INMotion2010Project
             #endregion
 
             //Add Mass Marker to the Part
-            m_aPartMassMarker = (CSMMassMarker)aPart.AddMassMarker();
+            m_aPartMassMarker = aPart.AddMassMarker();
 
             m_aPartMassMarker.Name = "MassMarker";
             // Zeroed here and then overwritten by the computed centre of mass a few lines down.
@@ -302,17 +301,17 @@ namespace INMotion2010Project
             Matrix aMatrix = m_OTG.CreateMatrix();
             aMatrix = m_occurrence.Transformation;
 
-            double xmm = aMatrix.Translation.X;
-            double ymm = aMatrix.Translation.Y;
-            double zmm = aMatrix.Translation.Z;
+            double xCm = aMatrix.Translation.X;
+            double yCm = aMatrix.Translation.Y;
+            double zCm = aMatrix.Translation.Z;
 
 
             // The CAD values are in centimetres. Multiplying by 10/1000 is the same as 0.01, so
             // 250 cm becomes 2.5 m. Only the translation column is rescaled; the rotation part has
             // no unit.
-            double xm = xmm * 10.0 / 1000.0; //cm to m
-            double ym = ymm * 10.0 / 1000.0;
-            double zm = zmm * 10.0 / 1000.0;
+            double xm = xCm * 10.0 / 1000.0; //cm to m
+            double ym = yCm * 10.0 / 1000.0;
+            double zm = zCm * 10.0 / 1000.0;
 
             aMatrix.set_Cell(1, 4, xm);
             aMatrix.set_Cell(2, 4, ym);
@@ -396,24 +395,24 @@ namespace INMotion2010Project
         #region "Markers"
         public void AddOriginMarkerClass(BrowserNode _browserNode)
         {
-            Matrix OccMatrix = m_OTG.CreateMatrix();
+            Matrix identityMatrix = m_OTG.CreateMatrix();
 
             // Indices follow on from the last entry rather than the list count, so they stay
             // unique after entries are removed from the middle.
-            int lastIndex = GetLastIndexOfMarkerClassList();
+            int markerIndex = GetNextMarkerIndex();
 
             // The origin marker is created with an identity matrix and flagged as the default
             // marker.
-            m_originMarkerClass = new MarkerClass(lastIndex, m_occurrence,
-                _browserNode, true, false, InventorButton.InventorApplication, OccMatrix);
+            m_originMarkerClass = new MarkerClass(markerIndex, m_occurrence,
+                _browserNode, true, false, InventorButton.InventorApplication, identityMatrix);
 
             m_markerClassList.Add(m_originMarkerClass);
         }
         public MarkerClass AddMarkerClass(BrowserNode _browserNode, Matrix _transformationf, bool _isDefaultMarker)
         {
-            int lastIndex = GetLastIndexOfMarkerClassList();
+            int markerIndex = GetNextMarkerIndex();
 
-            MarkerClass newMarkerClass = new MarkerClass(lastIndex, m_occurrence,
+            MarkerClass newMarkerClass = new MarkerClass(markerIndex, m_occurrence,
                 _browserNode, _isDefaultMarker, false, InventorButton.InventorApplication, _transformationf);
 
             m_markerClassList.Add(newMarkerClass);
@@ -438,7 +437,7 @@ namespace INMotion2010Project
         /// Returns one past the Index of the last marker, or 0 for an empty list. This assumes
         /// indices rise along the list.
         /// </summary>
-        public int GetLastIndexOfMarkerClassList()
+        public int GetNextMarkerIndex()
         {
             int _lastIndex;
             int _size = m_markerClassList.Count;
