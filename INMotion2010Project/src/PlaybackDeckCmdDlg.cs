@@ -27,17 +27,17 @@ namespace INMotion2010Project
         /// trackbar range and the frame label both use this value.
         /// </summary>
         short aNoOfFrames;
-        private int m_occurencesNo;
+        private int m_occurrencesNo;
         private List<SimulationFrameClass> m_simulationFrameClassList;
         private Inventor.View m_activeView;
-        private bool IsRecording;
-        private bool playForward = true;
-        private bool m_playBackPressed;
+        private bool m_isRecording;
+        private bool m_playForward = true;
+        private bool m_playbackSettingsPressed;
         private bool m_loopPressed;
         private TransactionManager m_transactionManager;
         private Transaction m_transaction;
         private string m_bmpSaveDirectory;
-        private string m_randomDirectory;
+        private string m_recordingDirectory;
         private List<string> m_bmpFileNamesList;
         private string m_aviFileName;
         private double m_timeEnd;
@@ -68,7 +68,7 @@ namespace INMotion2010Project
             }
             m_simulationFrameClassList = m_motionSessionClass.SimulationFrameClassList;
             m_OTG = m_motionSessionClass.OTG;
-            m_occurencesNo = m_motionSessionClass.OccurrenceClassList.Count;
+            m_occurrencesNo = m_motionSessionClass.OccurrenceClassList.Count;
             trackBar1.Enabled = false;
             // Speed 2 gives (5 - 2) * 100 = 300 ms, which matches the interval set on the next
             // line.
@@ -93,7 +93,7 @@ namespace INMotion2010Project
         {
             // Stopping a recording goes through StopRecording, which sets its own button states,
             // so EnableAllButtons is not reached.
-            if (IsRecording == true)
+            if (m_isRecording == true)
             {
                 StopRecording();
                 return;
@@ -111,7 +111,7 @@ namespace INMotion2010Project
                 EnablePlayButton();
                 trackBar1.Enabled = true;
                 m_motionSessionClass.DeleteTraceObjects();
-                playForward = true;
+                m_playForward = true;
                 if (timer1.Enabled == false)
                 {
                     timer1.Enabled = true;
@@ -148,7 +148,7 @@ namespace INMotion2010Project
         private void cmdPlayB_Click(object sender, EventArgs e)
         {
             m_motionSessionClass.DeleteTraceObjects();
-            playForward = false;
+            m_playForward = false;
             DisablePlayButton();
             DisableStepFButton();
             DisableStepBButton();
@@ -164,7 +164,7 @@ namespace INMotion2010Project
         {
             try
             {
-                if (playForward)
+                if (m_playForward)
                 {
                     PlayForward();
                 }
@@ -241,8 +241,7 @@ namespace INMotion2010Project
 
         private void DisplayCurrentFrame()
         {
-            int aFrameIndex = trackBar1.Value;
-            SimulationFrameClass aSimulationFrameClass = m_simulationFrameClassList[aFrameIndex];
+            SimulationFrameClass aSimulationFrameClass = m_simulationFrameClassList[trackBar1.Value];
             double[] positionArray = new double[16];
             OccurrenceClass aOccurrenceClass;
             ComponentOccurrence aComponentOccurrence;
@@ -250,9 +249,9 @@ namespace INMotion2010Project
 
             // The same index i reads both OccurrenceClassList and each frame's
             // SimulationOccurrenceClassList, so the two lists must have the same order and length.
-            for (short i = 0; i < (short)m_occurencesNo; i++)
+            for (short i = 0; i < (short)m_occurrencesNo; i++)
             {
-                aOccurrenceClass = (OccurrenceClass)(m_motionSessionClass.OccurrenceClassList)[i];
+                aOccurrenceClass = m_motionSessionClass.OccurrenceClassList[i];
                 // Grounded top-level occurrences are skipped; they keep their place in every
                 // frame.
                 if (aOccurrenceClass.Grounded && aOccurrenceClass.Level == 0)
@@ -262,11 +261,11 @@ namespace INMotion2010Project
                 aComponentOccurrence = aOccurrenceClass.Occurrence;
                 positionArray = aSimulationFrameClass.SimulationOccurrenceClassList[i].PositionTransformArray;
 
-                ComponentOccurrence aPOcc = aComponentOccurrence.ParentOccurrence;
+                ComponentOccurrence aParentOccurrence = aComponentOccurrence.ParentOccurrence;
 
                 // Only occurrences with no parent get a new transformation; nested occurrences are
                 // never set here and move with their parent.
-                if (aPOcc == null)
+                if (aParentOccurrence == null)
                 {
                     // PutMatrixData overwrites all sixteen cells, so one matrix can serve every
                     // occurrence in the loop.
@@ -292,9 +291,8 @@ namespace INMotion2010Project
 
             }
 
-            Double time = (aSimulationFrameClass.PresentTime);
             // Time is rounded to 4 places; 0.123456 of an end time of 2 shows "0.1235 / 2".
-            lblTime.Text = Math.Round(time, 4).ToString() + " / " + m_timeEnd;
+            lblTime.Text = Math.Round(aSimulationFrameClass.PresentTime, 4).ToString() + " / " + m_timeEnd;
             foreach (OccurrenceClass aTracedOccurrenceClass in m_motionSessionClass.OccurrenceClassList)
             {
                 if (aTracedOccurrenceClass.Grounded == false)
@@ -311,11 +309,11 @@ namespace INMotion2010Project
                 }
             }
 
-            if (IsRecording)
+            if (m_isRecording)
             {
                 // Bitmaps are named by capture order (0.bmp, 1.bmp, ...), and that list order
                 // becomes the AVI frame order.
-                string bmpPath = m_randomDirectory + "\\" + m_bmpFileNamesList.Count.ToString() + ".bmp";
+                string bmpPath = m_recordingDirectory + "\\" + m_bmpFileNamesList.Count.ToString() + ".bmp";
                 m_activeView.SaveAsBitmap(bmpPath, m_activeView.Width, m_activeView.Height);
                 m_bmpFileNamesList.Add(bmpPath);
             }
@@ -330,7 +328,7 @@ namespace INMotion2010Project
         private void StopRecording()
         {
             timer1.Enabled = false;
-            IsRecording = false;
+            m_isRecording = false;
             trackBar1.Enabled = true;
             if (trackBar1.Value == trackBar1.Minimum && m_loopPressed == false)
             {
@@ -368,12 +366,11 @@ namespace INMotion2010Project
             saveFileDialog1.Filter = "AVI files (*.avi)|*.avi";
             // The save dialog is owned by the Inventor main window.
             IWin32Window winWrapper = new WindowsWrapperForForm((IntPtr)InventorButton.InventorApplication.MainFrameHWND);
-            DialogResult dlgResult = saveFileDialog1.ShowDialog(winWrapper);
             // Nothing is encoded if the dialog is cancelled or no frame was captured.
-            if(dlgResult == DialogResult.OK && m_bmpFileNamesList.Count>0)
+            if(saveFileDialog1.ShowDialog(winWrapper) == DialogResult.OK && m_bmpFileNamesList.Count>0)
             {
                 m_aviFileName = saveFileDialog1.FileName;
-                System.Drawing.Bitmap BmpImage = null;
+                System.Drawing.Bitmap aBitmap = null;
                 AviManager manager = null;
                 try
                 {
@@ -396,20 +393,20 @@ namespace INMotion2010Project
 
                     // The first bitmap fixes the video stream's size and format; every later frame
                     // is added to that stream.
-                    BmpImage = (System.Drawing.Bitmap)Image.FromFile(m_bmpFileNamesList[0]);
+                    aBitmap = (System.Drawing.Bitmap)Image.FromFile(m_bmpFileNamesList[0]);
                     manager = new AviManager(m_aviFileName, false);
 
                     // The video is always written at 25 frames per second, whatever the timer
                     // interval was during capture.
-                    VideoStream aviStream = manager.AddVideoStream(opts, 25.0, BmpImage);
+                    VideoStream aviStream = manager.AddVideoStream(opts, 25.0, aBitmap);
                     // Image.FromFile keeps the file locked until the image is disposed, so each
                     // bitmap is released before the next is loaded.
-                    BmpImage.Dispose();
+                    aBitmap.Dispose();
                     for (int j = 1; j < m_bmpFileNamesList.Count; j++)
                     {
-                        BmpImage = (System.Drawing.Bitmap)Image.FromFile(m_bmpFileNamesList[j]);
-                        aviStream.AddFrame(BmpImage);
-                        BmpImage.Dispose();
+                        aBitmap = (System.Drawing.Bitmap)Image.FromFile(m_bmpFileNamesList[j]);
+                        aviStream.AddFrame(aBitmap);
+                        aBitmap.Dispose();
                     }
 
                     manager.Close();
@@ -418,7 +415,7 @@ namespace INMotion2010Project
                 {
                     // The failed attempt's bitmap and file are released first, so the same file
                     // can be written again.
-                    if (BmpImage != null) BmpImage.Dispose();
+                    if (aBitmap != null) aBitmap.Dispose();
                     if (manager != null) manager.Close();
                     manager = null;
                     try
@@ -439,23 +436,23 @@ namespace INMotion2010Project
                         Avi.AVICOMPRESSOPTIONS opts = options.ToStruct();
 
 
-                        BmpImage = (System.Drawing.Bitmap)Image.FromFile(m_bmpFileNamesList[0]);
+                        aBitmap = (System.Drawing.Bitmap)Image.FromFile(m_bmpFileNamesList[0]);
                         manager = new AviManager(m_aviFileName, false);
 
-                        VideoStream aviStream = manager.AddVideoStream(opts, 25.0, BmpImage);
-                        BmpImage.Dispose();
+                        VideoStream aviStream = manager.AddVideoStream(opts, 25.0, aBitmap);
+                        aBitmap.Dispose();
                         for (int j = 1; j < m_bmpFileNamesList.Count; j++)
                         {
-                            BmpImage = (System.Drawing.Bitmap)Image.FromFile(m_bmpFileNamesList[j]);
-                            aviStream.AddFrame(BmpImage);
-                            BmpImage.Dispose();
+                            aBitmap = (System.Drawing.Bitmap)Image.FromFile(m_bmpFileNamesList[j]);
+                            aviStream.AddFrame(aBitmap);
+                            aBitmap.Dispose();
                         }
 
                         manager.Close();
                     }
                     catch 
                     {
-                        if (BmpImage != null) BmpImage.Dispose();
+                        if (aBitmap != null) aBitmap.Dispose();
                         if (manager != null) manager.Close();
                         MessageBox.Show(InventorButton.WindowsWrapperForForm, "Recording Error!! Please install Microsoft Video 1 (MSVC) or Cinepak (CVID) Codec \n for successfull Recording", "IN-Motion", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return;
@@ -473,21 +470,21 @@ namespace INMotion2010Project
         {
             try
             {
-                if (IsRecording == false)
+                if (m_isRecording == false)
                 {
                     // Recording from the first frame plays forward, and from the last frame
                     // backward. From any other frame the current direction is kept.
                     if (trackBar1.Value == trackBar1.Minimum)
                     {
-                        playForward = true;
+                        m_playForward = true;
 
                     }
                     else if(trackBar1.Value == trackBar1.Maximum)
                     {
-                        playForward = false;
+                        m_playForward = false;
 
                     }
-                    IsRecording = true;
+                    m_isRecording = true;
                     trackBar1.Enabled = false;
                     lblStatus.Text = "  Recording";
                     Thread.Sleep(1000);
@@ -496,8 +493,8 @@ namespace INMotion2010Project
                     m_bmpSaveDirectory = InventorButton.GetAVIDir();
                     // Each recording gets its own folder under the AVI directory, named by the
                     // current tick count.
-                    m_randomDirectory = m_bmpSaveDirectory + "\\" + DateTime.Now.Ticks.ToString();
-                    Directory.CreateDirectory(m_randomDirectory);
+                    m_recordingDirectory = m_bmpSaveDirectory + "\\" + DateTime.Now.Ticks.ToString();
+                    Directory.CreateDirectory(m_recordingDirectory);
                     // A new list is made for each recording, so frames from an earlier recording
                     // are never encoded again.
                     m_bmpFileNamesList = new List<string>();
@@ -652,145 +649,125 @@ namespace INMotion2010Project
         /// </summary>
         private void EnablePlayButton()
         {
-            Image img = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.playF.bmp");
-            cmdPlay.BackgroundImage = img;
+            cmdPlay.BackgroundImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.playF.bmp");
             cmdPlay.Enabled = true;
         }
 
         private void DisablePlayButton()
         {
-            Image img = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.playFdisabled.bmp");
-            cmdPlay.BackgroundImage = img;
+            cmdPlay.BackgroundImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.playFdisabled.bmp");
             cmdPlay.Enabled = false;
         }
 
         private void EnablePlayBButton()
         {
-            Image img = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.playB.bmp");
-            cmdPlayB.BackgroundImage = img;
+            cmdPlayB.BackgroundImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.playB.bmp");
             cmdPlayB.Enabled = true;
         }
 
         private void DisablePlayBButton()
         {
-            Image img = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.playBdisabled.bmp");
-            cmdPlayB.BackgroundImage = img;
+            cmdPlayB.BackgroundImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.playBdisabled.bmp");
             cmdPlayB.Enabled = false;
 
         }
 
         private void EnableStepFButton()
         {
-            Image img = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.stepF.bmp");
-            cmdStepF.BackgroundImage = img;
+            cmdStepF.BackgroundImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.stepF.bmp");
             cmdStepF.Enabled = true;
 
         }
 
         private void DisableStepFButton()
         {
-            Image img = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.stepFdisabled.bmp");
-            cmdStepF.BackgroundImage = img;
+            cmdStepF.BackgroundImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.stepFdisabled.bmp");
             cmdStepF.Enabled = false;
 
         }
 
         private void EnableStepBButton()
         {
-            Image img = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.stepB.bmp");
-            cmdStepB.BackgroundImage = img;
+            cmdStepB.BackgroundImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.stepB.bmp");
             cmdStepB.Enabled = true;
         }
 
         private void DisableStepBButton()
         {
-            Image img = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.stepBdisabled.bmp");
-            cmdStepB.BackgroundImage = img;
+            cmdStepB.BackgroundImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.stepBdisabled.bmp");
             cmdStepB.Enabled = false;
         }
 
         private void EnablePlayFFButton()
         {
-            Image img = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.playFF.bmp");
-            cmdPlayFF.BackgroundImage = img;
+            cmdPlayFF.BackgroundImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.playFF.bmp");
             cmdPlayFF.Enabled = true;
         }
 
         private void DisablePlayFFButton()
         {
-            Image img = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.playFFdisabled.bmp");
-            cmdPlayFF.BackgroundImage = img;
+            cmdPlayFF.BackgroundImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.playFFdisabled.bmp");
             cmdPlayFF.Enabled = false;
         }
 
         private void EnablePlayBBButton()
         {
-            Image img = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.playBB.bmp");
-            cmdPlayBB.BackgroundImage = img;
+            cmdPlayBB.BackgroundImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.playBB.bmp");
             cmdPlayBB.Enabled = true;
         }
 
         private void DisablePlayBBButton()
         {
-            Image img = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.playBBdisabled.bmp");
-            cmdPlayBB.BackgroundImage = img;
+            cmdPlayBB.BackgroundImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.playBBdisabled.bmp");
             cmdPlayBB.Enabled = false;
         }
 
         private void EnableStopButton()
         {
-            Image img = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.stop.bmp");
-            cmdStop.BackgroundImage = img;
+            cmdStop.BackgroundImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.stop.bmp");
             cmdStop.Enabled = true;
         }
 
         private void DisableStopButton()
         {
-            Image img = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.stopdisabled.bmp");
-            cmdStop.BackgroundImage = img;
+            cmdStop.BackgroundImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.stopdisabled.bmp");
             cmdStop.Enabled = false;
         }
 
         private void EnableRecordButton()
         {
-            Image img = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.record.bmp");
-            cmdRecord.BackgroundImage = img;
+            cmdRecord.BackgroundImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.record.bmp");
             cmdRecord.Enabled = true;
         }
 
         private void DisableRecordButton()
         {
-            Image img = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.recordDisabled.bmp");
-            cmdRecord.BackgroundImage = img;
+            cmdRecord.BackgroundImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.recordDisabled.bmp");
             cmdRecord.Enabled = false;
         }
 
         /// <summary>
-        /// Press/UnPress only change the icon; the toggle state is kept in m_playBackPressed and
+        /// Press/UnPress only change the icon; the toggle state is kept in m_playbackSettingsPressed and
         /// m_loopPressed.
         /// </summary>
         private void UnPressPlaybackSettingsButton()
         {
-            Image img = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.settings2.bmp");
-            cmdPlaybackSettings.BackgroundImage = img;
+            cmdPlaybackSettings.BackgroundImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.settings2.bmp");
         }
 
         private void PressPlaybackSettingsButton()
         {
-            Image img = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.settings2disabled.bmp");
-            cmdPlaybackSettings.BackgroundImage = img;
+            cmdPlaybackSettings.BackgroundImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.settings2disabled.bmp");
         }
 
         private void UnPressLoopButton()
         {
-            Image img = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.loop.bmp");
-            cmdLoop.BackgroundImage = img;
+            cmdLoop.BackgroundImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.loop.bmp");
         }
 
         private void PressLoopButton()
         {
-            Image img = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.loopPressed.bmp");
-            cmdLoop.BackgroundImage = img;
+            cmdLoop.BackgroundImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.loopPressed.bmp");
         }
 
 
@@ -802,14 +779,14 @@ namespace INMotion2010Project
         private void trackBar1_ValueChanged(object sender, EventArgs e)
         {
 
-            if (IsRecording == true)
+            if (m_isRecording == true)
             {
                 // While recording with loop off, reaching either end records that end frame, then
                 // stops recording and offers to save. With loop on, only Stop ends a recording.
                 if (trackBar1.Value == trackBar1.Minimum && m_loopPressed == false)
                 {
                     DisplayCurrentFrame();
-                    IsRecording = false;
+                    m_isRecording = false;
                     trackBar1.Enabled = true;
                     DisablePlayBButton();
                     DisableStepBButton();
@@ -823,7 +800,7 @@ namespace INMotion2010Project
                 else if (trackBar1.Value == trackBar1.Maximum && m_loopPressed == false)
                 {
                     DisplayCurrentFrame();
-                    IsRecording = false;
+                    m_isRecording = false;
                     trackBar1.Enabled = true;
                     DisablePlayButton();
                     DisableStepFButton();
@@ -895,9 +872,9 @@ namespace INMotion2010Project
 
         private void cmdPlaybackSettings_Click(object sender, EventArgs e)
         {
-            if (m_playBackPressed == false)
+            if (m_playbackSettingsPressed == false)
             {
-                m_playBackPressed = true;
+                m_playbackSettingsPressed = true;
                 PressPlaybackSettingsButton();
                 // 300 shows the speed group and the note below it; 170 cuts the form off above the
                 // speed group, which sits at y 159.
@@ -905,7 +882,7 @@ namespace INMotion2010Project
             }
             else
             {
-                m_playBackPressed = false;
+                m_playbackSettingsPressed = false;
                 UnPressPlaybackSettingsButton();
                 this.Height = 170;
             }
@@ -929,8 +906,7 @@ namespace INMotion2010Project
         {
             // Slider 0..4 maps to 500..100 ms. For example, 4 gives (5 - 4) * 100 = 100 ms, the
             // fastest speed.
-            int val = 5 - trackBarPlaybackSpeed.Value;
-            timer1.Interval = val * 100;
+            timer1.Interval = (5 - trackBarPlaybackSpeed.Value) * 100;
         }
 
         #endregion
@@ -944,7 +920,7 @@ namespace INMotion2010Project
             {
                 timer1.Enabled = false;
                 EnableAllButtons();
-                if (IsRecording == true)
+                if (m_isRecording == true)
                 {
                     StopRecording();
                 }

@@ -24,10 +24,10 @@ namespace INMotion2010Project
         {
             try
             {
-                MotionSessionClass _motionSessionClass = GetMotionSessionClass();
+                MotionSessionClass motionSessionClass = GetMotionSessionClass();
 
-                int _inputAssemblyConfigurationIndex = _motionSessionClass.InputAssemblyConfigurationIndex;
-                if (_inputAssemblyConfigurationIndex == 0)
+                int inputAssemblyConfigurationIndex = motionSessionClass.InputAssemblyConfigurationIndex;
+                if (inputAssemblyConfigurationIndex == 0)
                 {
                     MessageBox.Show("You are at the First Motion Input State  ", "IN-Motion", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
@@ -35,8 +35,8 @@ namespace INMotion2010Project
                 {
                     // Decrement before display, because DisplayInputAssemblyConfiguration reads
                     // the index from the session.
-                    _motionSessionClass.InputAssemblyConfigurationIndex--;
-                    _motionSessionClass.DisplayInputAssemblyConfiguration();
+                    motionSessionClass.InputAssemblyConfigurationIndex--;
+                    motionSessionClass.DisplayInputAssemblyConfiguration();
                 }
             }
             catch (Exception ex)

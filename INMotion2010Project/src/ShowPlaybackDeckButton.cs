@@ -13,7 +13,7 @@ namespace INMotion2010Project
     {
         private PlaybackDeckCmdDlg m_cmdDlg;
 
-        System.Timers.Timer tmrTimersTimer;
+        System.Timers.Timer m_playbackTimer;
 
         int m_currentFrameNo;
 
@@ -121,7 +121,7 @@ System.Windows.Forms.MessageBox.Show(exp.ToString());
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void tmrTimersTimer_Elapsed(object sender, ElapsedEventArgs e)
+        private void m_playbackTimer_Elapsed(object sender, ElapsedEventArgs e)
         {
             // display next frame
             if (m_currentFrameNo < m_motionSessionClass.SimulationFrameClassList.Count)
@@ -132,7 +132,7 @@ System.Windows.Forms.MessageBox.Show(exp.ToString());
             // stop after the last frame
             else
             {
-                tmrTimersTimer.Stop();
+                m_playbackTimer.Stop();
             }
         }
 
@@ -144,7 +144,7 @@ System.Windows.Forms.MessageBox.Show(exp.ToString());
         {
             // Occurrence list and per-frame occurrence list are read with the same index i, so
             // they must stay in the same order.
-            int siSize = m_motionSessionClass.OccurrenceClassList.Count;
+            int occurrenceCount = m_motionSessionClass.OccurrenceClassList.Count;
             SimulationFrameClass simulationFrameClass = m_motionSessionClass.SimulationFrameClassList[currentFrameNo];
             
             ComponentOccurrence componentOccurrence;
@@ -155,9 +155,9 @@ System.Windows.Forms.MessageBox.Show(exp.ToString());
 
             Matrix tempMatrix = m_OTG.CreateMatrix();
 
-            for (short i = 0; i < siSize; i++)
+            for (short i = 0; i < occurrenceCount; i++)
             {
-                occurrenceClass = (OccurrenceClass)m_motionSessionClass.OccurrenceClassList[i];
+                occurrenceClass = m_motionSessionClass.OccurrenceClassList[i];
 
                 // Grounded top-level occurrences never move, so they are skipped; only top-level
                 // occurrences, which have no parent, are repositioned.

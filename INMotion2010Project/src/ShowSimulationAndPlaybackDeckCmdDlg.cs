@@ -22,7 +22,7 @@ namespace INMotion2010Project
         /// </summary>
         private short aNoOfFrames;
 
-        private int m_occurencesNo;
+        private int m_occurrencesNo;
 
         /// <summary>
         /// This is the same list instance the session holds. The simulation worker appends to it
@@ -58,7 +58,7 @@ namespace INMotion2010Project
 
         private string m_bmpSaveDirectory;
 
-        private string m_randomDirectory;
+        private string m_recordingDirectory;
 
         /// <summary>
         /// Captured bitmap paths in capture order. It is created fresh for each recording.
@@ -76,7 +76,7 @@ namespace INMotion2010Project
             
             m_OTG = m_motionSessionClass.OTG;
 
-            m_occurencesNo = m_motionSessionClass.OccurrenceClassList.Count;
+            m_occurrencesNo = m_motionSessionClass.OccurrenceClassList.Count;
 
             m_simulationFrameClassList = m_motionSessionClass.SimulationFrameClassList;
 
@@ -249,11 +249,11 @@ namespace INMotion2010Project
                 double aTimeStep = m_motionSessionClass.SimulationSettings.FrameInterval;
 
                 // Calculating number of Frames
-                double aDuraton = aTimeEnd - aTimeStart;
+                double aDuration = aTimeEnd - aTimeStart;
                 // One frame per interval plus the start frame. For example, 0 to 1 at 0.01 gives
                 // 100 + 1 = 101 frames. The cast to short drops any fraction: 0 to 1 at 0.3 gives
                 // 4.33, so 4 frames.
-                aNoOfFrames = (short)(aDuraton / aTimeStep + 1);
+                aNoOfFrames = (short)(aDuration / aTimeStep + 1);
 
                 string aMssg = aCADSMClass.Messages();
 
@@ -283,14 +283,13 @@ namespace INMotion2010Project
                         // define occurrences
 
                         //  Calculate occurrence position and velocity by frame
-                        double[] p4x4_vel;
+                        double[] aPos4by4VelAccData;
 
                         foreach (OccurrenceClass anOccurrenceClass in m_motionSessionClass.OccurrenceClassList)
                         {
-                            p4x4_vel = new double[28];
-                            p4x4_vel = (double[])(object)((INMotion2010.ICSMPartDisp)anOccurrenceClass.CADSMPart).Pos4by4VelAccData(aFrameNumber);
+                            aPos4by4VelAccData = anOccurrenceClass.CADSMPart.Pos4by4VelAccData(aFrameNumber);
 
-                            SimulationOccurrenceClass aSimulationOccurrenceClass = new SimulationOccurrenceClass(p4x4_vel, anOccurrenceClass.Index);
+                            SimulationOccurrenceClass aSimulationOccurrenceClass = new SimulationOccurrenceClass(aPos4by4VelAccData, anOccurrenceClass.Index);
                             aSimulationFrameClass.AddOccurrenceToFrame(aSimulationOccurrenceClass);
                         }
 
@@ -390,7 +389,7 @@ namespace INMotion2010Project
                 // buttons are restored.
                 try
                 {
-                    ((INMotion2010.ICSMAssemblyDisp)aAssembly).DebugASM();
+                    aAssembly.DebugASM();
                 }
                 catch
                 {
@@ -678,7 +677,7 @@ namespace INMotion2010Project
         }
 
 
-        // Display Current AF Function
+        // Display Current Frame
 
         private void DisplayCurrentFrame()
         {
@@ -702,7 +701,7 @@ namespace INMotion2010Project
                     Inventor.ComponentOccurrence anOccurrence;
                     Inventor.Matrix aTransform = m_OTG.CreateMatrix();
 
-                    for (short j = 0; j < m_occurencesNo; j++)
+                    for (short j = 0; j < m_occurrencesNo; j++)
                     {
                         anOccurrenceClass = m_motionSessionClass.OccurrenceClassList[j];
                         // Grounded top-level occurrences are skipped. Of the rest, only those
@@ -748,44 +747,37 @@ namespace INMotion2010Project
                                 }
                                 catch (Exception)
                                 {
-                                    Inventor.Matrix aM;
+                                    Inventor.Vector aXAxis, aYAxis, aZAxis;
 
-                                    // aM refers to the same matrix object as aTransform, so these
-                                    // edits also change aTransform. The next occurrence is
-                                    // unaffected because PutMatrixData overwrites all 16 cells.
-                                    aM = aTransform;
+                                    aXAxis = m_OTG.CreateVector(aTransform.get_Cell(1, 1), aTransform.get_Cell(2, 1), aTransform.get_Cell(3, 1));
+                                    aYAxis = m_OTG.CreateVector(aTransform.get_Cell(1, 2), aTransform.get_Cell(2, 2), aTransform.get_Cell(3, 2));
 
-                                    Inventor.Vector aV1, aV2, aV3;
-
-                                    aV1 = m_OTG.CreateVector(aM.get_Cell(1, 1), aM.get_Cell(2, 1), aM.get_Cell(3, 1));
-                                    aV2 = m_OTG.CreateVector(aM.get_Cell(1, 2), aM.get_Cell(2, 2), aM.get_Cell(3, 2));
-
-                                    aV1.Normalize();
+                                    aXAxis.Normalize();
                                     
                                     // The order matters: Z must come from the normalised X and the
                                     // raw Y before Y is replaced. Taking Z × X afterwards makes Y
                                     // exactly perpendicular to both.
-                                    aV3 = aV1.CrossProduct(aV2);
-                                    aV3.Normalize();
+                                    aZAxis = aXAxis.CrossProduct(aYAxis);
+                                    aZAxis.Normalize();
 
-                                    aV2 = aV3.CrossProduct(aV1);
-                                    aV2.Normalize();
+                                    aYAxis = aZAxis.CrossProduct(aXAxis);
+                                    aYAxis.Normalize();
 
-                                    aM.set_Cell(1, 1, aV1.X);
-                                    aM.set_Cell(2, 1, aV1.Y);
-                                    aM.set_Cell(3, 1, aV1.Z);
+                                    aTransform.set_Cell(1, 1, aXAxis.X);
+                                    aTransform.set_Cell(2, 1, aXAxis.Y);
+                                    aTransform.set_Cell(3, 1, aXAxis.Z);
 
-                                    aM.set_Cell(1, 2, aV2.X);
-                                    aM.set_Cell(2, 2, aV2.Y);
-                                    aM.set_Cell(3, 2, aV2.Z);
+                                    aTransform.set_Cell(1, 2, aYAxis.X);
+                                    aTransform.set_Cell(2, 2, aYAxis.Y);
+                                    aTransform.set_Cell(3, 2, aYAxis.Z);
 
-                                    aM.set_Cell(1, 3, aV3.X);
-                                    aM.set_Cell(2, 3, aV3.Y);
-                                    aM.set_Cell(3, 3, aV3.Z);
+                                    aTransform.set_Cell(1, 3, aZAxis.X);
+                                    aTransform.set_Cell(2, 3, aZAxis.Y);
+                                    aTransform.set_Cell(3, 3, aZAxis.Z);
 
                                     try
                                     {
-                                        anOccurrence.Transformation = aM;
+                                        anOccurrence.Transformation = aTransform;
                                         
                                     }
                                     catch (Exception)
@@ -823,7 +815,7 @@ namespace INMotion2010Project
                     {
                         // Bitmaps are named by capture order (0.bmp, 1.bmp, and so on). The AVI is
                         // built from this list in the same order.
-                        string aFileName = m_randomDirectory + "\\" + Convert.ToString(m_bmpFileNamesList.Count) + ".bmp";
+                        string aFileName = m_recordingDirectory + "\\" + Convert.ToString(m_bmpFileNamesList.Count) + ".bmp";
                         m_activeView.SaveAsBitmap(aFileName, m_activeView.Width, m_activeView.Height);
                         m_bmpFileNamesList.Add(aFileName);
                     }
@@ -939,26 +931,20 @@ namespace INMotion2010Project
 
         private void EnableSimulateButton()
         {
-            System.Drawing.Image anImage;
-            anImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.simulation24.bmp");
-
-            cmdSimulate.BackgroundImage = anImage;
+            cmdSimulate.BackgroundImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.simulation24.bmp");
             cmdSimulate.Enabled = true;
         }
 
         private void DisableSimulateButton()
         {
-            System.Drawing.Image anImage;
-            anImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.simulation24disabled.bmp");
-
-            cmdSimulate.BackgroundImage = anImage;
+            cmdSimulate.BackgroundImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.simulation24disabled.bmp");
             cmdSimulate.Enabled = false;
         }
 
-        private void EnableSimulateButton(bool _bool)
+        private void EnableSimulateButton(bool _enable)
         {
             System.Drawing.Image anImage;
-            if (_bool == true)
+            if (_enable == true)
             {
                 anImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.simulation24.bmp");
             }
@@ -968,52 +954,38 @@ namespace INMotion2010Project
             }
 
             cmdSimulate.BackgroundImage = anImage;
-            cmdSimulate.Enabled = _bool;
+            cmdSimulate.Enabled = _enable;
         }
 
 
         private void EnableStopSimulationButton()
         {
-            System.Drawing.Image anImage;
-            anImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.stop.bmp");
-
-            cmdStopSimulation.BackgroundImage = anImage;
+            cmdStopSimulation.BackgroundImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.stop.bmp");
             cmdStopSimulation.Enabled = true;
         }
 
         private void DisableStopSimulationButton()
         {
-            System.Drawing.Image anImage;
-            anImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.stopdisabled.bmp");
-
-            cmdStopSimulation.BackgroundImage = anImage;
+            cmdStopSimulation.BackgroundImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.stopdisabled.bmp");
             cmdStopSimulation.Enabled = false;
         }
 
         private void UnPressShowTranscriptButton()
         {
-            System.Drawing.Image anImage;
-
-            anImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.transcript.bmp");
-
-            cmdShowTranscript.BackgroundImage = anImage;
+            cmdShowTranscript.BackgroundImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.transcript.bmp");
         }
 
         private void PressShowTranscriptButton()
         {
-            System.Drawing.Image anImage;
-
-            anImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.transcriptPressed.bmp");
-
-            cmdShowTranscript.BackgroundImage = anImage;
+            cmdShowTranscript.BackgroundImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.transcriptPressed.bmp");
         }
 
         // Simulation checkbutton
 
-        private void EnableSimulateCheckButton(bool _bool)
+        private void EnableSimulateCheckButton(bool _enable)
         {
             System.Drawing.Image anImage;
-            if (_bool == true)
+            if (_enable == true)
             {
                 anImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.simulation32.bmp");
             }
@@ -1023,13 +995,13 @@ namespace INMotion2010Project
             }
 
             chkSimulation.Image = anImage;
-            chkSimulation.Enabled = _bool;
+            chkSimulation.Enabled = _enable;
         }
 
-        private void EnablePlaybackCheckButton(bool _bool)
+        private void EnablePlaybackCheckButton(bool _enable)
         {
             System.Drawing.Image anImage;
-            if (_bool == true)
+            if (_enable == true)
             {
                 anImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.playF32.bmp");
             }
@@ -1039,42 +1011,30 @@ namespace INMotion2010Project
             }
 
             chkPlayback.Image = anImage;
-            chkPlayback.Enabled = _bool;
+            chkPlayback.Enabled = _enable;
         }
 
         private void EnablePreviousInputStateButton()
         {
-            System.Drawing.Image anImage;
-            anImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.previousConfig24.bmp");
-
-            cmdPreviousInputState.BackgroundImage = anImage;
+            cmdPreviousInputState.BackgroundImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.previousConfig24.bmp");
             cmdPreviousInputState.Enabled = true;
         }
 
         private void DisablePreviousInputStateButton()
         {
-            System.Drawing.Image anImage;
-            anImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.previousConfig24disabled.bmp");
-
-            cmdPreviousInputState.BackgroundImage = anImage;
+            cmdPreviousInputState.BackgroundImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.previousConfig24disabled.bmp");
             cmdPreviousInputState.Enabled = false;
         }
 
         private void EnableNextInputStateButton()
         {
-            System.Drawing.Image anImage;
-            anImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.nextConfig24.bmp");
-
-            cmdNextInputState.BackgroundImage = anImage;
+            cmdNextInputState.BackgroundImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.nextConfig24.bmp");
             cmdNextInputState.Enabled = true;
         }
 
         private void DisableNextInputStateButton()
         {
-            System.Drawing.Image anImage;
-            anImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.nextConfig24disabled.bmp");
-
-            cmdNextInputState.BackgroundImage = anImage;
+            cmdNextInputState.BackgroundImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.nextConfig24disabled.bmp");
             cmdNextInputState.Enabled = false;
         }
 
@@ -1247,7 +1207,7 @@ namespace INMotion2010Project
                 {
                     m_simulationBackgroundWorker.CancelAsync();
 
-                    ((INMotion2010.ICSMAssemblyDisp)aAssembly).DebugASM();
+                    aAssembly.DebugASM();
 
                     aCADSMClass.SuspendSimulation();
                 }
@@ -1436,9 +1396,9 @@ namespace INMotion2010Project
 
             // Each recording gets its own folder, named after the current tick count, so frames
             // from separate recordings never mix.
-            m_randomDirectory = m_bmpSaveDirectory + "\\" + System.DateTime.Now.Ticks.ToString();
+            m_recordingDirectory = m_bmpSaveDirectory + "\\" + System.DateTime.Now.Ticks.ToString();
 
-            Directory.CreateDirectory(m_randomDirectory);
+            Directory.CreateDirectory(m_recordingDirectory);
 
             m_bmpFileNamesList = new System.Collections.Generic.List<string>();
 
@@ -1493,187 +1453,118 @@ namespace INMotion2010Project
 
         private void EnablePlayButton()
         {
-            System.Drawing.Image anImage;
-            anImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.playF.bmp");
-
-            cmdPlay.BackgroundImage = anImage;
+            cmdPlay.BackgroundImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.playF.bmp");
             cmdPlay.Enabled = true;
         }
 
         private void DisablePlayButton()
         {
-
-            System.Drawing.Image anImage;
-            anImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.playFdisabled.bmp");
-
-            cmdPlay.BackgroundImage = anImage;
+            cmdPlay.BackgroundImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.playFdisabled.bmp");
             cmdPlay.Enabled = false;
         }
 
         private void EnablePlayBButton()
         {
-            System.Drawing.Image anImage;
-            anImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.playB.bmp");
-
-            cmdPlayB.BackgroundImage = anImage;
+            cmdPlayB.BackgroundImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.playB.bmp");
             cmdPlayB.Enabled = true;
         }
 
         private void DisablePlayBButton()
         {
-
-            System.Drawing.Image anImage;
-            anImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.playBdisabled.bmp");
-
-            cmdPlayB.BackgroundImage = anImage;
+            cmdPlayB.BackgroundImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.playBdisabled.bmp");
             cmdPlayB.Enabled = false;
         }
 
         private void EnableStepFButton()
         {
-            System.Drawing.Image anImage;
-            anImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.stepF.bmp");
-
-            cmdStepF.BackgroundImage = anImage;
+            cmdStepF.BackgroundImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.stepF.bmp");
             cmdStepF.Enabled = true;
         }
 
         private void DisableStepFButton()
         {
-            System.Drawing.Image anImage;
-            anImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.stepFdisabled.bmp");
-
-            cmdStepF.BackgroundImage = anImage;
+            cmdStepF.BackgroundImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.stepFdisabled.bmp");
             cmdStepF.Enabled = false;
         }
 
         private void EnableStepBButton()
         {
-            System.Drawing.Image anImage;
-            anImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.stepB.bmp");
-
-            cmdStepB.BackgroundImage = anImage;
+            cmdStepB.BackgroundImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.stepB.bmp");
             cmdStepB.Enabled = true;
         }
 
         private void DisableStepBButton()
         {
-
-            System.Drawing.Image anImage;
-            anImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.stepBdisabled.bmp");
-
-            cmdStepB.BackgroundImage = anImage;
+            cmdStepB.BackgroundImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.stepBdisabled.bmp");
             cmdStepB.Enabled = false;
         }
 
         private void EnablePlayFFButton()
         {
-            System.Drawing.Image anImage;
-            anImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.playFF.bmp");
-
-            cmdPlayFF.BackgroundImage = anImage;
+            cmdPlayFF.BackgroundImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.playFF.bmp");
             cmdPlayFF.Enabled = true;
         }
 
         private void DisablePlayFFButton()
         {
-
-            System.Drawing.Image anImage;
-            anImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.playFFdisabled.bmp");
-
-            cmdPlayFF.BackgroundImage = anImage;
+            cmdPlayFF.BackgroundImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.playFFdisabled.bmp");
             cmdPlayFF.Enabled = false;
         }
 
         private void EnablePlayBBButton()
         {
-            System.Drawing.Image anImage;
-            anImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.playBB.bmp");
-
-            cmdPlayBB.BackgroundImage = anImage;
+            cmdPlayBB.BackgroundImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.playBB.bmp");
             cmdPlayBB.Enabled = true;
         }
 
         private void DisablePlayBBButton()
         {
-
-            System.Drawing.Image anImage;
-            anImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.playBBdisabled.bmp");
-
-            cmdPlayBB.BackgroundImage = anImage;
+            cmdPlayBB.BackgroundImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.playBBdisabled.bmp");
             cmdPlayBB.Enabled = false;
         }
 
         private void EnableStopButton()
         {
-            System.Drawing.Image anImage;
-            anImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.stop.bmp");
-
-            cmdStop.BackgroundImage = anImage;
+            cmdStop.BackgroundImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.stop.bmp");
             cmdStop.Enabled = true;
         }
 
         private void DisableStopButton()
         {
-            System.Drawing.Image anImage;
-            anImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.stopdisabled.bmp");
-
-            cmdStop.BackgroundImage = anImage;
+            cmdStop.BackgroundImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.stopdisabled.bmp");
             cmdStop.Enabled = false;
         }
 
         private void EnableRecordButton()
         {
-            System.Drawing.Image anImage;
-            anImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.record.bmp");
-
-            cmdRecord.BackgroundImage = anImage;
+            cmdRecord.BackgroundImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.record.bmp");
             cmdRecord.Enabled = true;
         }
 
         private void DisableRecordButton()
         {
-            System.Drawing.Image anImage;
-            anImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.recordDisabled.bmp");
-
-            cmdRecord.BackgroundImage = anImage;
+            cmdRecord.BackgroundImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.recordDisabled.bmp");
             cmdRecord.Enabled = false;
         }
 
         private void UnPressPlaybackSettingsButton()
         {
-            System.Drawing.Image anImage;
-
-            anImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.settings2.bmp");
-
-            cmdPlaybackSettings.BackgroundImage = anImage;
+            cmdPlaybackSettings.BackgroundImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.settings2.bmp");
         }
 
         private void PressPlaybackSettingsButton()
         {
-            System.Drawing.Image anImage;
-
-            anImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.settings2disabled.bmp");
-
-            cmdPlaybackSettings.BackgroundImage = anImage;
+            cmdPlaybackSettings.BackgroundImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.settings2disabled.bmp");
         }
 
         private void UnPressLoopButton()
         {
-            System.Drawing.Image anImage;
-
-            anImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.loop.bmp");
-
-            cmdLoop.BackgroundImage = anImage;
+            cmdLoop.BackgroundImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.loop.bmp");
         }
 
         private void PressLoopButton()
         {
-            System.Drawing.Image anImage;
-
-            anImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.loopPressed.bmp");
-
-            cmdLoop.BackgroundImage = anImage;
+            cmdLoop.BackgroundImage = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.loopPressed.bmp");
         }
 
         // Show File Save Dialog
@@ -1682,12 +1573,10 @@ namespace INMotion2010Project
         {
             saveFileDialog1.Filter = "AVI files (*.avi)|*.avi";
 
-            System.Windows.Forms.DialogResult aDialogResult = saveFileDialog1.ShowDialog(InventorButton.WindowsWrapperForForm);
-
             // No video is written unless the user confirms and at least one frame was captured.
             // The first bitmap sets the stream's format, and the rest are added at 25 frames per
             // second.
-            if (aDialogResult == System.Windows.Forms.DialogResult.OK && m_bmpFileNamesList.Count > 0)
+            if (saveFileDialog1.ShowDialog(InventorButton.WindowsWrapperForForm) == System.Windows.Forms.DialogResult.OK && m_bmpFileNamesList.Count > 0)
             {
                 m_aviFileName = saveFileDialog1.FileName;
                 System.Drawing.Bitmap aBitmap = null;

@@ -39,32 +39,32 @@ namespace INMotion2010Project
 
         public double GetForceX()
         {
-            return (double)m_forceTorqueArray.GetValue(0);
+            return (double)m_forceTorqueArray.GetValue((int)ForceTorqueIndex.Fx);
         }
 
         public double GetForceY()
         {
-            return (double)m_forceTorqueArray.GetValue(1);
+            return (double)m_forceTorqueArray.GetValue((int)ForceTorqueIndex.Fy);
         }
 
         public double GetForceZ()
         {
-            return (double)m_forceTorqueArray.GetValue(2);
+            return (double)m_forceTorqueArray.GetValue((int)ForceTorqueIndex.Fz);
         }
 
         public double GetTorqueX()
         { 
-            return (double)m_forceTorqueArray.GetValue(3); 
+            return (double)m_forceTorqueArray.GetValue((int)ForceTorqueIndex.Tx); 
         }
 
         public double GetTorqueY()
         {
-            return (double)m_forceTorqueArray.GetValue(4);
+            return (double)m_forceTorqueArray.GetValue((int)ForceTorqueIndex.Ty);
         }
 
         public double GetTorqueZ()
         {
-            return (double)m_forceTorqueArray.GetValue(5);
+            return (double)m_forceTorqueArray.GetValue((int)ForceTorqueIndex.Tz);
         }
 
         /// <summary>
@@ -76,7 +76,7 @@ namespace INMotion2010Project
             double result = 0;
 
             // A negative index also takes this branch and reaches GetValue directly.
-            if (_arrayIndex < 6)
+            if (_arrayIndex < (int)ForceTorqueIndex.F)
             {
                 result = (double)m_forceTorqueArray.GetValue(_arrayIndex);
             }
@@ -84,11 +84,11 @@ namespace INMotion2010Project
             {
                 switch (_arrayIndex)
                 {
-                    case 6:
-                        result = GetMagnitude(0, 1, 2);
+                    case (int)ForceTorqueIndex.F:
+                        result = GetMagnitude((int)ForceTorqueIndex.Fx, (int)ForceTorqueIndex.Fy, (int)ForceTorqueIndex.Fz);
                         break;
-                    case 7:
-                        result = GetMagnitude(3, 4, 5);
+                    case (int)ForceTorqueIndex.T:
+                        result = GetMagnitude((int)ForceTorqueIndex.Tx, (int)ForceTorqueIndex.Ty, (int)ForceTorqueIndex.Tz);
                         break;
                 }
             }
@@ -102,13 +102,11 @@ namespace INMotion2010Project
         /// </summary>
         private double GetMagnitude(int _x, int _y, int _z)
         {
-            double var_x = (double)m_forceTorqueArray.GetValue(_x);
-            double var_y = (double)m_forceTorqueArray.GetValue(_y);
-            double var_z = (double)m_forceTorqueArray.GetValue(_z);
+            double x = (double)m_forceTorqueArray.GetValue(_x);
+            double y = (double)m_forceTorqueArray.GetValue(_y);
+            double z = (double)m_forceTorqueArray.GetValue(_z);
 
-            double _result = Math.Sqrt(Math.Pow(var_x, 2) + Math.Pow(var_y, 2) + Math.Pow(var_z, 2));
-
-            return _result;
+            return Math.Sqrt(Math.Pow(x, 2) + Math.Pow(y, 2) + Math.Pow(z, 2));
         }
     }
 }

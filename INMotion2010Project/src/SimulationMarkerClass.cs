@@ -67,7 +67,7 @@ namespace INMotion2010Project
         public double GetPositionX()
         {
             // Elements 3, 7 and 11 are the translation column of the row-major 4x4 transform.
-            return (double)m_fullTransformArray.GetValue(3);
+            return (double)m_fullTransformArray.GetValue((int)FourByFourIndex.X);
         }
 
         /// <summary>
@@ -76,7 +76,7 @@ namespace INMotion2010Project
         /// <returns></returns>
         public double GetPositionY()
         {
-            return (double)m_fullTransformArray.GetValue(7);
+            return (double)m_fullTransformArray.GetValue((int)FourByFourIndex.Y);
         }
 
         /// <summary>
@@ -85,13 +85,13 @@ namespace INMotion2010Project
         /// <returns></returns>
         public double GetPositionZ()
         {
-            return (double)m_fullTransformArray.GetValue(11);
+            return (double)m_fullTransformArray.GetValue((int)FourByFourIndex.Z);
         }
     
         /// <summary>
         /// get measurement component specified by the measurement array index
         /// </summary>
-        /// <param name="_arrayIndex"> 0-27 components; 0-11 transform elements, 12-15 dummy 0 values,
+        /// <param name="_arrayIndex"> 0-27 components; 0-11 transform elements, 12-15 the fixed bottom row (0, 0, 0, 1),
         ///                                            16-18 velocity elements,
         ///                                            19-21 angular velocity elements
         ///                                            22-24 acceleration elements
@@ -103,7 +103,7 @@ namespace INMotion2010Project
             double measurementComponentValue = 0.0;
             
             // simple elements
-            if (_arrayIndex < 28)
+            if (_arrayIndex < (int)FourByFourIndex.Magnitude)
             {
                 measurementComponentValue = (double)m_fullTransformArray.GetValue(_arrayIndex);
             }
@@ -112,24 +112,24 @@ namespace INMotion2010Project
             {
                 switch (_arrayIndex)
                 {
-                    case 28: // position
-                        measurementComponentValue = GetMagnitude(3, 7, 11);
+                    case (int)FourByFourIndex.Magnitude: // position
+                        measurementComponentValue = GetMagnitude((int)FourByFourIndex.X, (int)FourByFourIndex.Y, (int)FourByFourIndex.Z);
                         break;
 
-                    case 29: // velocity
-                        measurementComponentValue = GetMagnitude(16, 17, 18);
+                    case (int)FourByFourIndex.VelocityMagnitude: // velocity
+                        measurementComponentValue = GetMagnitude((int)VelocityAccelerationIndex.XVelocity, (int)VelocityAccelerationIndex.YVelocity, (int)VelocityAccelerationIndex.ZVelocity);
                         break;
 
-                    case 30: // acceleration
-                        measurementComponentValue = GetMagnitude(22, 23, 24);
+                    case (int)FourByFourIndex.AccelerationMagnitude: // acceleration
+                        measurementComponentValue = GetMagnitude((int)VelocityAccelerationIndex.XAcceleration, (int)VelocityAccelerationIndex.YAcceleration, (int)VelocityAccelerationIndex.ZAcceleration);
                         break;
 
-                    case 31: // angular velocity
-                        measurementComponentValue = GetMagnitude(19, 20, 21);
+                    case (int)FourByFourIndex.AngularVelocityMagnitude: // angular velocity
+                        measurementComponentValue = GetMagnitude((int)VelocityAccelerationIndex.XAngVelocity, (int)VelocityAccelerationIndex.YAngVelocity, (int)VelocityAccelerationIndex.ZAngVelocity);
                         break;
 
-                    case 32:  // angular Acceleration
-                        measurementComponentValue = GetMagnitude(25, 26, 27);
+                    case (int)FourByFourIndex.AngularAccelerationMagnitude:  // angular Acceleration
+                        measurementComponentValue = GetMagnitude((int)VelocityAccelerationIndex.XAngAcceleration, (int)VelocityAccelerationIndex.YAngAcceleration, (int)VelocityAccelerationIndex.ZAngAcceleration);
                         break;
                 }
             }

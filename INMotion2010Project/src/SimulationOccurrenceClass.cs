@@ -10,7 +10,7 @@ namespace INMotion2010Project
     {
         /// <summary>
         /// Layout as used below: indices 0-15 hold the 4x4 transform, 16-18 velocity, 19-21
-        /// acceleration, 22-24 rotational velocity, 25-27 rotational acceleration.
+        /// rotational velocity, 22-24 acceleration, 25-27 rotational acceleration.
         /// </summary>
         private double[] m_fullTransformArray = new double[28];
         private double[] m_positionTransformArray = new double[16];
@@ -49,11 +49,11 @@ namespace INMotion2010Project
         public double GetMeasurementComponentValue(int _arrayIndex)
         {
             double transformArrayComponent = 0;
-            if (_arrayIndex < 28)
+            if (_arrayIndex < (int)FourByFourIndex.Magnitude)
             {
                 // Indices 0-27 read the stored array directly; a negative index throws instead of
                 // returning zero.
-                transformArrayComponent = Convert.ToDouble(m_fullTransformArray.GetValue(_arrayIndex));
+                transformArrayComponent = m_fullTransformArray[_arrayIndex];
             }
             else
             {
@@ -62,32 +62,32 @@ namespace INMotion2010Project
                 switch (_arrayIndex)
                 {
                     //Position Magnitude
-                    case 28:
+                    case (int)FourByFourIndex.Magnitude:
                         // Uses the translation column of the transform, so this is the distance
                         // from the origin, e.g. (3, 4, 0) gives 5.
-                        transformArrayComponent = GetMagnitude(3, 7, 11);
+                        transformArrayComponent = GetMagnitude((int)FourByFourIndex.X, (int)FourByFourIndex.Y, (int)FourByFourIndex.Z);
                         break;
 
                     //Velocity Magnitude
-                    case 29:
-                        transformArrayComponent = GetMagnitude(16, 17, 18);
-                        break;
-
-                    //Rotational Velocity Magnitude
-                    case 30:
-                        // Rotational velocity is read from 22-24, after the linear acceleration,
-                        // so the case order does not follow the array order.
-                        transformArrayComponent = GetMagnitude(22, 23, 24);
+                    case (int)FourByFourIndex.VelocityMagnitude:
+                        transformArrayComponent = GetMagnitude((int)VelocityAccelerationIndex.XVelocity, (int)VelocityAccelerationIndex.YVelocity, (int)VelocityAccelerationIndex.ZVelocity);
                         break;
 
                     //Acceleration Magnitude
-                    case 31:
-                        transformArrayComponent = GetMagnitude(19, 20, 21);
+                    case (int)FourByFourIndex.AccelerationMagnitude:
+                        // Acceleration is read from 22-24, after the angular velocity at 19-21,
+                        // so the case order does not follow the array order.
+                        transformArrayComponent = GetMagnitude((int)VelocityAccelerationIndex.XAcceleration, (int)VelocityAccelerationIndex.YAcceleration, (int)VelocityAccelerationIndex.ZAcceleration);
+                        break;
+
+                    //Rotational Velocity Magnitude
+                    case (int)FourByFourIndex.AngularVelocityMagnitude:
+                        transformArrayComponent = GetMagnitude((int)VelocityAccelerationIndex.XAngVelocity, (int)VelocityAccelerationIndex.YAngVelocity, (int)VelocityAccelerationIndex.ZAngVelocity);
                         break;
 
                     //Rotational Accel. Magnitude
-                    case 32:
-                        transformArrayComponent = GetMagnitude(25, 26, 27);
+                    case (int)FourByFourIndex.AngularAccelerationMagnitude:
+                        transformArrayComponent = GetMagnitude((int)VelocityAccelerationIndex.XAngAcceleration, (int)VelocityAccelerationIndex.YAngAcceleration, (int)VelocityAccelerationIndex.ZAngAcceleration);
                         break;
                 }
             }
@@ -104,21 +104,21 @@ namespace INMotion2010Project
         public double GetPositionX()
         {
             //The X position is the fourth element in the pure 4x4 transform (index 3)
-            return Convert.ToDouble(m_fullTransformArray.GetValue(3));
+            return m_fullTransformArray[(int)FourByFourIndex.X];
         }
 
         //Returns the position of the occurrence on the Y-axis
         public double GetPositionY()
         {
             //The Y position is the eighth element in the pure 4x4 transform (index 7)
-            return Convert.ToDouble(m_fullTransformArray.GetValue(7));
+            return m_fullTransformArray[(int)FourByFourIndex.Y];
         }
 
         //Returns the position of the occurrence on the Z-axis
         public double GetPositionZ()
         {
             //The Z position is the twelfth element in the pure 4x4 transform (index 11)
-            return Convert.ToDouble(m_fullTransformArray.GetValue(11));
+            return m_fullTransformArray[(int)FourByFourIndex.Z];
         }
 
         /// <summary>
@@ -132,9 +132,9 @@ namespace INMotion2010Project
         private double GetMagnitude(int _x, int _y, int _z)
         {
             //Store the values from the array in local variables
-            double x = Convert.ToDouble(m_fullTransformArray.GetValue(_x));
-            double y = Convert.ToDouble(m_fullTransformArray.GetValue(_y));
-            double z = Convert.ToDouble(m_fullTransformArray.GetValue(_z));
+            double x = m_fullTransformArray[_x];
+            double y = m_fullTransformArray[_y];
+            double z = m_fullTransformArray[_z];
 
             //Calculate the magnitude
             return Math.Sqrt(Math.Pow(x, 2) + Math.Pow(y, 2) + Math.Pow(z, 2));
