@@ -23,7 +23,7 @@ namespace INMotion2010Project
                                         // 0 force
                                         // 1 torque
 
-        private int m_component = 1;    // measurement component option:
+        private int m_component = (int)Column2Index.Y;    // measurement component option:
                                         // x, y, z and magnitude
 
         private bool m_isForceTorque;   // flag whether is force torque
@@ -188,23 +188,23 @@ namespace INMotion2010Project
 
             switch (m_measurement)
             {
-                case 0:
+                case (int)Column1Index.Position:
                     measurementText = "Position";
                     break;
 
-                case 1:
+                case (int)Column1Index.Velocity:
                     measurementText = "Velocity";
                     break;
 
-                case 2:
+                case (int)Column1Index.Acceleration:
                     measurementText = "Acceleration";
                     break;
 
-                case 3:
+                case (int)Column1Index.AngularVelocity:
                     measurementText = "Angular Velocity";
                     break;
 
-                case 4:
+                case (int)Column1Index.AngularAcceleration:
                     measurementText = "Angular Accelaration";
                     break;
             }
@@ -244,19 +244,19 @@ namespace INMotion2010Project
 
             switch (m_component)
             {
-                case 0:
+                case (int)Column2Index.X:
                     componentText = "X";
                     break;
 
-                case 1:
+                case (int)Column2Index.Y:
                     componentText = "Y";
                     break;
 
-                case 2:
+                case (int)Column2Index.Z:
                     componentText = "Z";
                     break;
 
-                case 3:
+                case (int)Column2Index.Magnitude:
                     componentText = "Magnitude";
                     break;
             }
@@ -267,7 +267,7 @@ namespace INMotion2010Project
         /// get the symbol type of the symbol type index
         /// </summary>
         /// <returns></returns>
-        public SymbolType GetPlotSymbolObject()
+        public SymbolType GetPlotSymbolType()
         {
             SymbolType symbolType = SymbolType.None;
   
@@ -319,23 +319,23 @@ namespace INMotion2010Project
 
             switch (m_measurement)
             {
-                case 0: // position
+                case (int)Column1Index.Position:
                     unitText = ProcessPositionUnit();
                     break;
 
-                case 1: // linear velocity
+                case (int)Column1Index.Velocity:
                     unitText = ProcessVelocityUnit();
                     break;
 
-                case 2: // linear acceleration
+                case (int)Column1Index.Acceleration:
                     unitText = ProcessAccelerationUnit();
                     break;
 
-                case 3: // angular velocity
+                case (int)Column1Index.AngularVelocity:
                     unitText = ProcessOmegaUnit();
                     break;
 
-                case 4: // angular acceleration
+                case (int)Column1Index.AngularAcceleration:
                     unitText = ProcessAlphaUnit();
                     break;
             }
@@ -390,7 +390,7 @@ namespace INMotion2010Project
             // get component text
             componentText = GetComponentText();
 
-            // return plot title
+            // return y-axis title
             return (measurementText + " (" + componentText + ") " + unitText);
         }
 
@@ -471,20 +471,20 @@ namespace INMotion2010Project
         /// </summary>
         private string ProcessOmegaUnit()
         {
-            string alphaUnit = "";
+            string omegaUnit = "";
 
             switch (m_unit)
             {
                 case 0:
-                    alphaUnit = "deg/s";
+                    omegaUnit = "deg/s";
                     break;
 
                 case 1:
-                    alphaUnit = "rad/s";
+                    omegaUnit = "rad/s";
                     break;
             }
 
-            return alphaUnit;
+            return omegaUnit;
         }
         
         /// <summary>

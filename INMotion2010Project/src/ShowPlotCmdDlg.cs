@@ -115,7 +115,7 @@ namespace INMotion2010Project
 			}
 			
 			// CreateGraph reads the stored settings, not the controls, so it can run before the
-			// controls are set below. Both data lists are filled above it.
+			// controls are set below. The data list it uses is filled above it.
 			CreateGraph();
 			
 			this.cmdColorButton.BackColor = _graphPlotDetailsClass.PlotColor;
@@ -176,8 +176,8 @@ namespace INMotion2010Project
 		
 		private void WriteCSVToStream()
 		{
-			String strXLabel = CheckCSVString(zg1.GraphPane.XAxis.Title.Text);
-			String strYLabel = CheckCSVString(zg1.GraphPane.YAxis.Title.Text);
+			String strXLabel = QuoteCSVField(zg1.GraphPane.XAxis.Title.Text);
+			String strYLabel = QuoteCSVField(zg1.GraphPane.YAxis.Title.Text);
 			
 			// Header row uses the current axis titles, so the x column reads time or frame number
 			// to match the plot.
@@ -194,7 +194,7 @@ namespace INMotion2010Project
 		/// Wraps a header field in quotes when it holds a double quote, comma, CR or LF, and
 		/// doubles any quote inside, so a"b becomes "a""b". Other strings pass through unchanged.
 		/// </summary>
-		private string CheckCSVString(String _string)
+		private string QuoteCSVField(String _string)
 		{
 			String strCSVString = _string; 
 			
@@ -233,8 +233,7 @@ namespace INMotion2010Project
 					{
 						presentTime = m_motionSessionClass.SimulationFrameClassList[i - 1].PresentTime;
 						
-						System.Array anArrayMarkerPositionalData = new double[28];
-						anArrayMarkerPositionalData = (System.Array)m_markerClass.CADSMMarker.Pos4by4VelAccData(i);
+						System.Array anArrayMarkerPositionalData = m_markerClass.CADSMMarker.Pos4by4VelAccData(i);
 					
 						SimulationMarkerClass simulationMarkerClass = new SimulationMarkerClass(i, presentTime, anArrayMarkerPositionalData);
 						m_simulationMarkerClassList.Add(simulationMarkerClass);
@@ -419,9 +418,9 @@ namespace INMotion2010Project
 					AddPositionalPlotDataToList();
 				}
 				
-				myPane.AddCurve(m_plotName, m_plotDataList, m_graphPlotDetailsClass.PlotColor, m_graphPlotDetailsClass.GetPlotSymbolObject());
+				myPane.AddCurve(m_plotName, m_plotDataList, m_graphPlotDetailsClass.PlotColor, m_graphPlotDetailsClass.GetPlotSymbolType());
 
-				// Fill the axis background with a gradient
+				// Fill the pane background with a gradient
 				myPane.Fill = new ZedGraph.Fill(Color.White, Color.FromArgb(220, 220, 255), 45.0f);
 				
 				
@@ -462,7 +461,7 @@ namespace INMotion2010Project
 			if (m_simulationForceTorqueOutputClassList.Count > 0)
 			{
 				double componentValue;
-				double presentTime;
+				double xValue;
 				foreach(SimulationForceTorqueOutputClass simulationForceTorqueOutputClass in m_simulationForceTorqueOutputClassList)
 				{		
 					// Only frames whose index divides evenly by the step are plotted, and frames
@@ -476,14 +475,14 @@ namespace INMotion2010Project
 						
 						if (m_xAxisTime)
 						{
-							presentTime = simulationForceTorqueOutputClass.PresentTime;
+							xValue = simulationForceTorqueOutputClass.PresentTime;
 						}
 						else
 						{
-							presentTime = simulationForceTorqueOutputClass.FrameIndex;
+							xValue = simulationForceTorqueOutputClass.FrameIndex;
 						}
 			
-						m_plotDataList.Add(presentTime, componentValue);
+						m_plotDataList.Add(xValue, componentValue);
 					}				
 				}
 			}
@@ -558,7 +557,7 @@ namespace INMotion2010Project
 			if (m_simulationMarkerClassList.Count > 0)
 			{
 				double componentValue;
-				double presentTime;
+				double xValue;
 				foreach(SimulationMarkerClass simulationMarkerClass in m_simulationMarkerClassList)
 				{		
 					// Same sampling rule as the force list: frame index must divide evenly by the
@@ -597,14 +596,14 @@ namespace INMotion2010Project
 						
 						if (m_xAxisTime)
 						{
-							presentTime = simulationMarkerClass.PresentTime;
+							xValue = simulationMarkerClass.PresentTime;
 						}
 						else
 						{
-							presentTime = simulationMarkerClass.FrameIndex;
+							xValue = simulationMarkerClass.FrameIndex;
 						}
 			
-						m_plotDataList.Add(presentTime, componentValue);
+						m_plotDataList.Add(xValue, componentValue);
 					}				
 				}
 			}

@@ -82,7 +82,7 @@ namespace INMotion2010Project
         {
             m_motionSessionClass = InventorButton.GetMotionSessionClass();
 
-            // create attributes
+            // index one past the existing coordinate sets
             m_index = GetCoordinateSetSize() + 1;
 
             m_markerClass = _markerClass;
@@ -99,17 +99,14 @@ namespace INMotion2010Project
             // BurnThrough keeps the trail visible through the model geometry.
             m_lineStripGraphics.BurnThrough = true;
 
-            // get color set size
-            int size = GetColorSetSize();
-
-            m_colorSet = m_motionSessionClass.GraphicsDataSetsTrace.CreateColorSet(size + 1);            
+            m_colorSet = m_motionSessionClass.GraphicsDataSetsTrace.CreateColorSet(GetColorSetSize() + 1);            
             // The color set has one entry, starting as black; the TraceColor setter overwrites
             // entry 1.
             m_colorSet.Add(1, 0, 0, 0);
 
             m_lineStripGraphics.ColorSet = m_colorSet;
             
-            // create OTG
+            // get transient geometry
             m_OTG = InventorButton.InventorApplication.TransientGeometry;
 
         }
@@ -169,10 +166,10 @@ namespace INMotion2010Project
         /// <summary>
         /// UpdateLineStripGraphics
         /// </summary>
-        /// <param name="_aNoofFrames"></param>
-        public void UpdateLineStripGraphics(int _aNoofFrames)
+        /// <param name="_noOfFrames"></param>
+        public void UpdateLineStripGraphics(int _noOfFrames)
         {
-            if (m_graphicsCoordinateSet.Count >= m_trailPercentage * _aNoofFrames)
+            if (m_graphicsCoordinateSet.Count >= m_trailPercentage * _noOfFrames)
             {
                 m_graphicsCoordinateSet.Remove(1);
             }
@@ -195,8 +192,7 @@ namespace INMotion2010Project
             Vector yAxis;
             Vector zAxis;
 
-            Matrix tempMatrix = m_markerClass.TransformationMatrixf;
-            tempMatrix.GetCoordinateSystem(out m_origin, out xAxis, out yAxis, out zAxis);
+            m_markerClass.TransformationMatrixf.GetCoordinateSystem(out m_origin, out xAxis, out yAxis, out zAxis);
 
             m_origin.TransformBy(occTransformationMatrix);
 

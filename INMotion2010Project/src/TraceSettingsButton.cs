@@ -14,7 +14,7 @@ namespace INMotion2010Project
         private TraceSettingsCmdDlg m_cmdDlg;
 
         /// <summary>
-        /// The constuctor for TraceSettings class, sets the button display name, button internal name, 
+        /// The constructor for the TraceSettingsButton class, sets the button display name, button internal name, 
         /// button command type, the client ID, button description, button tooltip, standard icon, large icon,
         /// button display type.
         /// </summary>
@@ -27,7 +27,7 @@ namespace INMotion2010Project
         }
 
         /// <summary>
-        /// The constuctor for TraceSettings class, sets the button display name, button internal name, 
+        /// The constructor for the TraceSettingsButton class, sets the button display name, button internal name, 
         /// button command type, the client ID, button description, button tooltip, button display type.
         /// </summary>
         public TraceSettingsButton(string displayName, string internalName
@@ -52,9 +52,6 @@ namespace INMotion2010Project
                 MarkerClass markerClass = m_motionSessionClass.GetMarkerClassFromBrowserNodeDefinition(bnd);
                 m_cmdDlg = new TraceSettingsCmdDlg(markerClass);
                 ShowCommandDialogModal(m_cmdDlg);
-                // The modal call has returned by this point, so the result reflects how the user
-                // closed the dialog.
-                DialogResult dr = m_cmdDlg.DialogResult;
             }
             catch(System.Exception e) {
                 System.Windows.Forms.MessageBox.Show(e.Message, "Exception", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
