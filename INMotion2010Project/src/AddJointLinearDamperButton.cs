@@ -8,8 +8,8 @@ using Inventor;
 namespace INMotion2010Project
 {
     /// <summary>
-    /// Toolbar button that opens the linear-damper settings dialog for whatever joint or damper
-    /// node is selected in the motion browser.
+    /// Context-menu button that opens the linear-damper dialog for the selected joint node or
+    /// linear damper node.
     /// </summary>
     public class AddJointLinearDamperButton : InventorButton
     {

@@ -25,20 +25,20 @@ namespace INMotion2010Project
 				base.m_motionSessionClass = GetMotionSessionClass();
 				Inventor.BrowserNodeDefinition browserNodeDefinition = base.m_motionSessionClass.GetSelectedNodeDefinition();
 
-				ConstraintClass javaConst;
+				ConstraintClass constraintClass;
 				// A selected node whose tooltip reads "Linear Spring" is an existing spring, so
 				// its joint is found through the spring lookup; any other node is treated as the
 				// joint itself.
 				if (browserNodeDefinition.ToolTipText == "Linear Spring")
 				{
-					javaConst = base.m_motionSessionClass.GetConstraintClassFromLinearSpringNodeDefinition(browserNodeDefinition);
+					constraintClass = base.m_motionSessionClass.GetConstraintClassFromLinearSpringNodeDefinition(browserNodeDefinition);
 				}
 				else
 				{
-					javaConst = base.m_motionSessionClass.GetConstraintClassFromNodeDefinition(browserNodeDefinition);
+					constraintClass = base.m_motionSessionClass.GetConstraintClassFromNodeDefinition(browserNodeDefinition);
 				}
 
-				m_cmdDlg = new LinearSpringCmdDlg(javaConst);
+				m_cmdDlg = new LinearSpringCmdDlg(constraintClass);
 				ShowCommandDialog(m_cmdDlg);
 			}
 			catch (Exception ex)

@@ -17,9 +17,7 @@ namespace INMotion2010Project
         #region constructors
 
         /// <summary>
-        /// The constuctor for attribute class, sets the button display name, button internal name, 
-        /// button command type, the client ID, button description, button tooltip, standard icon, large icon,
-        /// button display type.
+        /// Creates the button with a small and a large icon.
         /// </summary>
         public AddJointTorqueButton(string displayName, string internalName
             , Inventor.CommandTypesEnum commandType, string clientId
@@ -30,8 +28,7 @@ namespace INMotion2010Project
         }
 
         /// <summary>
-        /// The constuctor for attribute class, sets the button display name, button internal name, 
-        /// button command type, the client ID, button description, button tooltip, button display type.
+        /// Creates the button without icons.
         /// </summary>
         public AddJointTorqueButton(string displayName, string internalName
             , Inventor.CommandTypesEnum commandType, string clientId

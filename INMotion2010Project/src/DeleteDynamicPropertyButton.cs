@@ -5,7 +5,7 @@ using Inventor;
 namespace INMotion2010Project
 {
     /// <summary>
-    /// Toolbar command that removes the selected force, torque, spring or damper from the browser
+    /// Context-menu button that removes the selected force, torque, spring or damper from the browser
     /// and detaches it from its constraint.
     /// </summary>
     public class DeleteDynamicPropertyButton : InventorButton

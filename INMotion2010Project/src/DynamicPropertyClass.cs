@@ -91,26 +91,23 @@ namespace INMotion2010Project
         /// <returns></returns>
         public GraphPlotDetailsClass GetGraphPlotDetailsClass()
         {
-            GraphPlotDetailsClass gpdc = null;
             if (m_graphPlotDetailsClass == null)
             {
-                string nodeIdentifier = GetNodeIdentifier();
                 // GetNodeIdentifier is virtual, so a subclass's identifier labels the plot, for
                 // example "Rotary Spring".
-                m_graphPlotDetailsClass = new GraphPlotDetailsClass(m_constraintClass, nodeIdentifier);
+                m_graphPlotDetailsClass = new GraphPlotDetailsClass(m_constraintClass, GetNodeIdentifier());
             }
-            gpdc = m_graphPlotDetailsClass;
-            return gpdc;
+            return m_graphPlotDetailsClass;
         }
 
         /// <summary>
-        /// gets the CSM equation associated with the position driver
+        /// gets the CSM force/torque expression of this load
         /// </summary>
         /// <returns></returns>
         public abstract string GetForceTorqueGeneralEquation();
 
         /// <summary>
-        /// returns the node identifier associated with the force/torque or position driver, i.e 'Translation'.
+        /// returns the node identifier of the load, e.g. 'Force' or 'Rotary Spring'.
         /// </summary>
         /// <returns></returns>
         public abstract string GetNodeIdentifier();

@@ -25,9 +25,7 @@ namespace INMotion2010Project
         /// <returns></returns>
         public override string GetForceTorqueGeneralEquation()
         {
-            string tempString = InventorButton.GetValidString(this.GetValueInSI());
-
-            return tempString;
+            return InventorButton.GetValidString(this.GetValueInSI());
         }
 
         /// <summary>

@@ -145,32 +145,32 @@ namespace INMotion2010Project
         /// <summary>
         /// This method opens up the windows form with modal set to false.
         /// </summary>
-        /// <param name="m_cmdDlg"></param>
-        protected void ShowCommandDialog(Form m_cmdDlg)
+        /// <param name="_cmdDlg"></param>
+        protected void ShowCommandDialog(Form _cmdDlg)
         {
-            if (m_cmdDlg != null)
+            if (_cmdDlg != null)
             {
                 // Show is non-modal, so this method returns at once and the dialog stays open
                 // alongside the Inventor window, owned by the wrapper handle.
-                m_cmdDlg.Activate();
-                m_cmdDlg.ShowInTaskbar = false;
-                m_cmdDlg.Show(m_windowsWrapperForForm);
+                _cmdDlg.Activate();
+                _cmdDlg.ShowInTaskbar = false;
+                _cmdDlg.Show(m_windowsWrapperForForm);
             }
         }
 
         /// <summary>
         /// This method opens up the windows form with modal set to true.
         /// </summary>
-        /// <param name="m_cmdDlg"></param>
-        protected void ShowCommandDialogModal(Form m_cmdDlg)
+        /// <param name="_cmdDlg"></param>
+        protected void ShowCommandDialogModal(Form _cmdDlg)
         {
-            if (m_cmdDlg != null)
+            if (_cmdDlg != null)
             {
-                m_cmdDlg.Activate();
-                m_cmdDlg.ShowInTaskbar = false;
+                _cmdDlg.Activate();
+                _cmdDlg.ShowInTaskbar = false;
                 // ShowDialog blocks until the dialog closes, so the caller can read DialogResult
                 // right after this returns.
-                m_cmdDlg.ShowDialog(m_windowsWrapperForForm);
+                _cmdDlg.ShowDialog(m_windowsWrapperForForm);
             }
         }
 
@@ -182,13 +182,13 @@ namespace INMotion2010Project
             SelectSet selectSet = invAssyDoc.SelectSet;
             // The select set is 1-based; an empty selection throws here, and a selected item that
             // is not a browser node definition fails the cast.
-            BrowserNodeDefinition bndDriver = (BrowserNodeDefinition)selectSet[1];
+            BrowserNodeDefinition selectedNodeDefinition = (BrowserNodeDefinition)selectSet[1];
             m_motionSessionClass = GetMotionSessionClass();
             // Matching is by browser label, so two constraints sharing a label resolve to the last
             // one; null is returned when none match.
             foreach (ConstraintClass d in m_motionSessionClass.ConstraintClassList)
             {
-                if (d.BrowserNode.BrowserNodeDefinition.Label == bndDriver.Label)
+                if (d.BrowserNode.BrowserNodeDefinition.Label == selectedNodeDefinition.Label)
                 {
                     constraintClass = d;
                 }
@@ -279,21 +279,21 @@ namespace INMotion2010Project
         {
             // Returns an empty string when the key or the value is missing, so callers must handle
             // an empty path.
-            string aviDir = "";
+            string installDir = "";
             try
             {
                 RegistryKey regKeyInventorAddin = Registry.LocalMachine;
                 regKeyInventorAddin = regKeyInventorAddin.OpenSubKey("SOFTWARE\\INMotion2010");
                 if (regKeyInventorAddin != null)
                 {
-                    aviDir = regKeyInventorAddin.GetValue("InstallDir").ToString();
+                    installDir = regKeyInventorAddin.GetValue("InstallDir").ToString();
                     regKeyInventorAddin.Close();
                 }
             }
             catch
             {
             }
-            return aviDir;
+            return installDir;
         }
 
         /// <summary>
@@ -366,8 +366,7 @@ namespace INMotion2010Project
 
         public static double ConvertDegreeToRadians( double _degree) {
             // For example, 90 degrees gives about 1.5708 radians.
-            double radians = _degree * (Math.PI/180.0);
-            return radians;
+            return _degree * (Math.PI/180.0);
         }
 
         public static string GetValidString(double _input) {
@@ -380,8 +379,7 @@ namespace INMotion2010Project
 
         public static string GetINMotionVersion()
         {
-            string ver = "1.0";
-            return ver;
+            return "1.0";
         }
     }
 }

@@ -20,9 +20,7 @@ namespace INMotion2010Project
         /// </summary>
         public override string GetForceTorqueGeneralEquation()
         {
-            string _forceTorqueGeneralEquation = InventorButton.GetValidString(GetValueInSI()) + "*vIJKi(self, I, 3)";
-
-            return _forceTorqueGeneralEquation;
+            return InventorButton.GetValidString(GetValueInSI()) + "*vIJKi(self, I, 3)";
         }
 
         public override string GetNodeIdentifier()
@@ -40,17 +38,17 @@ namespace INMotion2010Project
         /// </summary>
         private double GetValueInSI()
         {
-            double _valueInSI = this.Value;
+            double valueInSI = this.Value;
             switch (this.ValueUnitIndex)
             {
                 case 1:
-                    _valueInSI *= 175.126835;
+                    valueInSI *= 175.126835;
                     break;
                 case 2:
-                    _valueInSI *= 1000.0;
+                    valueInSI *= 1000.0;
                     break;
             }
-            return _valueInSI;
+            return valueInSI;
         }
         #endregion
     }

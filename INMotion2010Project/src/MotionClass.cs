@@ -101,17 +101,11 @@ namespace INMotion2010Project
         /// </summary>
         public GraphPlotDetailsClass GetGraphPlotDetailsClass()
         {
-            GraphPlotDetailsClass _graphPlotDetailsClass = null;
-
             if (m_graphPlotDetailsClass == null)
             {
-
-                string _nodeIdentifier = GetNodeIdentifier();
-
-                m_graphPlotDetailsClass = new GraphPlotDetailsClass(m_constraintClass, _nodeIdentifier);
+                m_graphPlotDetailsClass = new GraphPlotDetailsClass(m_constraintClass, GetNodeIdentifier());
             }
-            _graphPlotDetailsClass = m_graphPlotDetailsClass;
-            return _graphPlotDetailsClass;
+            return m_graphPlotDetailsClass;
         }
 
     }

@@ -25,9 +25,7 @@ namespace INMotion2010Project
         public override string GetForceTorqueGeneralEquation()
         {
             // GetValidString formats the number for the expression text.
-            string _forceTorqueGeneralEquation = InventorButton.GetValidString(GetValueInSI()) + "*omeIJKi(self, I, 3)";
-
-            return _forceTorqueGeneralEquation;
+            return InventorButton.GetValidString(GetValueInSI()) + "*omeIJKi(self, I, 3)";
         }
 
         public override string GetNodeIdentifier()
@@ -45,23 +43,23 @@ namespace INMotion2010Project
         /// </summary>
         private double GetValueInSI()
         {
-            double _valueInSI = this.Value;
+            double valueInSI = this.Value;
             switch (this.ValueUnitIndex)
             {
                 default: //same as case 0
                     //Do Nothing
                     break;
                 case 1: //lbf in
-                    _valueInSI *= 0.11298483d;
+                    valueInSI *= 0.11298483d;
                     break;
                 case 2: //lbf ft
-                    _valueInSI *= 1.3558180d;
+                    valueInSI *= 1.3558180d;
                     break;
                 case 3: //N cm                     
-                    _valueInSI *= 0.01d;
+                    valueInSI *= 0.01d;
                     break;
             }
-            return _valueInSI;
+            return valueInSI;
         }
         #endregion
 

@@ -24,12 +24,12 @@ namespace INMotion2010Project
         public double GetConstantRotationRadiansPerSec()
         {
             //Convert To Radians
-            double _constantValue = m_constantValue;
+            double constantValue = m_constantValue;
             if (m_constantUnitIndex == 0)
             {
-                _constantValue *= (Math.PI / 180.00);
+                constantValue *= (Math.PI / 180.00);
             }
-            return _constantValue;
+            return constantValue;
         }
 
         /// <summary>
@@ -39,23 +39,23 @@ namespace INMotion2010Project
         public double GetAmplitudeRadians()
         {
             //Convert To Radians
-            double _amplitudeValue = m_amplitudeValue;
+            double amplitudeValue = m_amplitudeValue;
             if (m_amplitudeUnitIndex == 0)
             {
-                _amplitudeValue *= (Math.PI / 180.00);
+                amplitudeValue *= (Math.PI / 180.00);
             }
-            return _amplitudeValue;
+            return amplitudeValue;
         }
 
         public double GetOffsetRadians()
         {
             //Convert To Radians
-            double _offsetValue = m_offsetValue;
+            double offsetValue = m_offsetValue;
             if (m_offsetUnitIndex == 0)
             {
-                _offsetValue *= (Math.PI / 180.00);
+                offsetValue *= (Math.PI / 180.00);
             }
-            return _offsetValue;
+            return offsetValue;
         }
     }
 }

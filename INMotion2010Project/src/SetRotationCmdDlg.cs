@@ -6,13 +6,10 @@ using System.Windows.Forms;
 namespace INMotion2010Project
 {
 	/// <summary>
-	/// Summary description for SetRotationCmdDlg.
+	/// The constraint is changed only in cmdOK_Click. Cancel leaves it as it was.
 	/// </summary>
 	public class SetRotationCmdDlg : System.Windows.Forms.Form
 	{
-		/// <summary>
-		/// The constraint is changed only in cmdOK_Click. Cancel leaves it as it was.
-		/// </summary>
 		MotionSessionClass m_motionSessionClass;
 		ConstraintClass m_constraintClass;
 		RotationClass m_rotationClass;
@@ -99,10 +96,8 @@ namespace INMotion2010Project
             cmbOffsetUnit.SelectedIndex = m_rotationClass.OffsetUnitIndex;
 		}
 
-            Image bm1 = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.constantRotation.bmp");
-            chkConstantMotion.Image = bm1;
-            System.Drawing.Image bm2 = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.oscillatoryRotation.bmp");
-            chkOscillatoryMotion.Image = bm2;
+            chkConstantMotion.Image = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.constantRotation.bmp");
+            chkOscillatoryMotion.Image = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.oscillatoryRotation.bmp");
 		}
 
         private void cmdOK_Click(object sender, System.EventArgs e)
@@ -131,12 +126,12 @@ namespace INMotion2010Project
                 {
                     try
                     {
-                        double ConstantValue;
+                        double constantValue;
                         // The text was checked with float.Parse as it was typed, but it is stored
                         // as a double. Both parses use the current culture.
-                        ConstantValue = System.Convert.ToDouble(txtConstantValue.Text);
+                        constantValue = System.Convert.ToDouble(txtConstantValue.Text);
 
-                        m_constraintClass.RotationClass.ConstantValue = ConstantValue;
+                        m_constraintClass.RotationClass.ConstantValue = constantValue;
                         m_constraintClass.RotationClass.ConstantValueIndex = cmbConstantValueUnit.SelectedIndex;
 
                         m_constraintClass.RotationClass.OscillationBool = false;
@@ -153,16 +148,16 @@ namespace INMotion2010Project
                 {
                     try
                     {
-                        double Frequency, Amplitude, Offset;
+                        double frequency, amplitude, offset;
                         // All three parses come before any assignment. If one fails, none of the
                         // three values is stored.
-                        Frequency=System.Convert.ToDouble(txtFrequency.Text);
-                        Amplitude=System.Convert.ToDouble(txtAmplitude.Text);
-                        Offset=System.Convert.ToDouble(txtOffset.Text);
+                        frequency=System.Convert.ToDouble(txtFrequency.Text);
+                        amplitude=System.Convert.ToDouble(txtAmplitude.Text);
+                        offset=System.Convert.ToDouble(txtOffset.Text);
 
-                        m_constraintClass.RotationClass.Frequency=Frequency;
-                        m_constraintClass.RotationClass.Amplitude=Amplitude;
-                        m_constraintClass.RotationClass.Offset=Offset;
+                        m_constraintClass.RotationClass.Frequency=frequency;
+                        m_constraintClass.RotationClass.Amplitude=amplitude;
+                        m_constraintClass.RotationClass.Offset=offset;
                         m_constraintClass.RotationClass.AmplitudeUnitIndex = cmbAmplitudeUnit.SelectedIndex;
                         m_constraintClass.RotationClass.OffsetUnitIndex = cmbOffsetUnit.SelectedIndex;
 
@@ -364,10 +359,10 @@ namespace INMotion2010Project
         public bool AllParametersAreValid()
         {
             //All parameters are valid if OK should be enabled, otherwise they are not
-            bool AllValid = false;
+            bool allParametersAreValid = false;
             if (chkEnableMotion.Checked == false)
             {
-                AllValid = true;
+                allParametersAreValid = true;
             }
             else // (ChkEnableMotion.Checked==true)
             {
@@ -375,21 +370,21 @@ namespace INMotion2010Project
                 {
                     // The empty check is needed because a field that was never edited keeps its
                     // default color. An untouched empty field would otherwise pass.
-                    AllValid = ((txtConstantValue.ForeColor != Color.Red) && (txtConstantValue.Text != ""));
+                    allParametersAreValid = ((txtConstantValue.ForeColor != Color.Red) && (txtConstantValue.Text != ""));
                 }
                 
                 else if (chkOscillatoryMotion.Checked == true) 
                 {
-                    // If rotation is on but neither mode button is checked, AllValid stays false
-                    // and OK stays disabled.
-                    AllValid = ((txtFrequency.ForeColor != Color.Red) && (txtFrequency.Text != "") && (txtAmplitude.ForeColor != Color.Red) && (txtAmplitude.Text != "") &&(txtOffset.ForeColor != Color.Red) && (txtOffset.Text != ""));
+                    // If rotation is on but neither mode button is checked, allParametersAreValid
+                    // stays false and OK stays disabled.
+                    allParametersAreValid = ((txtFrequency.ForeColor != Color.Red) && (txtFrequency.Text != "") && (txtAmplitude.ForeColor != Color.Red) && (txtAmplitude.Text != "") &&(txtOffset.ForeColor != Color.Red) && (txtOffset.Text != ""));
                }
                 if(chkEnableMotion.Checked==false)
                 {
-                    AllValid=true;
+                    allParametersAreValid=true;
                 }
             }
-            return AllValid;
+            return allParametersAreValid;
         }
         /// <summary>
         /// Whitespace, an empty string and text that cannot be parsed all return false, because

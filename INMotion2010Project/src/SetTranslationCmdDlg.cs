@@ -19,7 +19,7 @@ namespace INMotion2010Project
         MotionSessionClass m_motionSessionClass;
         // reference to ConstraintClass
         ConstraintClass m_constraintClass;
-        // additional variable to edit TranslationalClass
+        // additional variable to edit TranslationClass
         TranslationClass m_translationClass;
         // indicates oscillation
         bool m_isOscillationBool = false;
@@ -132,11 +132,9 @@ namespace INMotion2010Project
             } // end if else
 
             // Create Icon script    
-            System.Drawing.Image image = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.translation.bmp");
             // The buttons are AutoSize with a 6x6 designer size, so the image sets their size.
-            this.chkConstantMotion.Image = image;
-                System.Drawing.Image image2 = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.oscillatoryTranslation.bmp");
-                this.chkOscillatoryMotion.Image = image2;
+            this.chkConstantMotion.Image = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.translation.bmp");
+                this.chkOscillatoryMotion.Image = INMotionIconsLibrary.Icons.GetBMPByResourceName("INMotionIconsLibrary.oscillatoryTranslation.bmp");
         }
         #endregion
         #region methods

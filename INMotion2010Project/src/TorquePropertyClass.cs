@@ -15,9 +15,7 @@ namespace INMotion2010Project
 
 		public override string GetForceTorqueGeneralEquation()
 		{
-			string ForceTorqueGeneralEquation = InventorButton.GetValidString(GetValueInSI());
-
-			return ForceTorqueGeneralEquation;
+			return InventorButton.GetValidString(GetValueInSI());
 		}
 
 		public override string GetNodeIdentifier()
@@ -30,17 +28,17 @@ namespace INMotion2010Project
 		/// </summary>
 		private double GetValueInSI()
 		{
-			double ValueInSI = Value;
+			double valueInSI = Value;
 
 			switch (ValueUnitIndex)
 			{
 				case 1:
-					ValueInSI *= 0.11298483;
+					valueInSI *= 0.11298483;
 
 					break;
 
 				case 2:
-					ValueInSI *= 1.0e-7;
+					valueInSI *= 1.0e-7;
 					break;
 
 				// Index 0 and any unlisted index return Value unchanged.
@@ -49,7 +47,7 @@ namespace INMotion2010Project
 					break;
 			}
 
-			return ValueInSI;
+			return valueInSI;
 		}
 	}
 }

@@ -22,17 +22,17 @@ namespace INMotion2010Project
         /// </summary>
         public double GetVelocityInSI()
         {
-            double _velocityInSI = 0;
-            double _velocity = m_constantValue;
+            double velocityInSI = 0;
+            double velocity = m_constantValue;
             if (m_constantUnitIndex == 0)
             {
-                _velocityInSI = 1e-3 * _velocity;
+                velocityInSI = 1e-3 * velocity;
             }
             else
             {
-                _velocityInSI = 2.54e-2 * _velocity;
+                velocityInSI = 2.54e-2 * velocity;
             }
-            return _velocityInSI;
+            return velocityInSI;
         }
 
         /// <summary>
@@ -40,17 +40,17 @@ namespace INMotion2010Project
         /// </summary>
         public double GetAmplitudeInSI()
         {
-            double _amplitudeInSI = 0;
-            double _amplitude = m_amplitudeValue;
+            double amplitudeInSI = 0;
+            double amplitude = m_amplitudeValue;
             if (m_amplitudeUnitIndex == 0)
             {
-                _amplitudeInSI = 1e-3 * _amplitude;
+                amplitudeInSI = 1e-3 * amplitude;
             }
             else
             {
-                _amplitudeInSI = 2.54e-2 * _amplitude;
+                amplitudeInSI = 2.54e-2 * amplitude;
             }
-            return _amplitudeInSI;
+            return amplitudeInSI;
         }
 
         /// <summary>
@@ -60,12 +60,12 @@ namespace INMotion2010Project
         public double GetOffsetRadians()
         {
             //Convert To Radians
-            double _offsetValue = m_offsetValue;
+            double offsetValue = m_offsetValue;
             if (m_offsetUnitIndex == 0)
             {
-                _offsetValue *= (Math.PI / 180.00);
+                offsetValue *= (Math.PI / 180.00);
             }
-            return _offsetValue;
+            return offsetValue;
         }
     }
 }
